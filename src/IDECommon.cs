@@ -344,7 +344,7 @@ namespace NormeMex
 
 		public string AppPath()
 		{
-			return System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).Replace("file:\\", "");
+			return System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location).Replace("file:\\", "");
 		}
 
 		public bool calledFromOtherAppliation = false;

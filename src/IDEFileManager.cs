@@ -11,6 +11,14 @@ namespace NormeMex
 	public class IDEFileManager
 	{
 		/// <summary>
+		/// Constructor modes: NoDefault gives the three default folders, DefaultDir an empty start.
+		/// </summary>
+		public enum DefaultDirectories
+		{
+			NoDefault = 0,
+			DefaultDir = 1
+		}
+		/// <summary>
 		/// Contains file info contained in directories(such as Source, Header, and User Directory) 
 		/// </summary>
 		private ArrayList directoryFileInfo;
@@ -55,7 +63,7 @@ namespace NormeMex
 		/// resources); mode 1 starts empty so folders can be loaded through AddDirectoryandFiles.
 		/// Any other value leaves directoryFileInfo null, and every later member then throws.
 		/// </summary>
-		public IDEFileManager(byte ParamOp)
+		public IDEFileManager(short ParamOp)
 		{
 			switch(ParamOp)
 			{

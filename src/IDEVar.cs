@@ -82,7 +82,7 @@ namespace NormeMex
 				
 			}
 			
-			else if ((IDECommon.Common.fileGeneration == IDECommon.FileGenerationPreConditions.None))
+			else if ((IDECommon.Common.fileGeneration == IDECommon.FileGeneration.MakeFileGeneration))
 			{
 				if (varValue != String.Empty)
 				{

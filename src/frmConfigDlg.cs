@@ -5,7 +5,7 @@ using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Xml;
-using IDECommon;
+using static NormeMex.IDECommon;
 using System.Globalization;
 using NormeMex;
 

@@ -462,13 +462,59 @@ namespace NormeMex
 			}//switch(paraOp);
 		}//EditOperations..;
 
+		/// <summary>
+		/// Searches from paraStart, downwards or (Reverse) upwards for a match that ends at or
+		/// before it, selects the match and puts the caret at its end. Returns its offset or -1.
+		/// </summary>
 		public int Find(string paraText,System.Windows.Forms.RichTextBoxFinds paraOptions,int paraStart)
 		{
-			return -1;
+			string text = editor.Text;
+			StringComparison comparison = ((paraOptions & RichTextBoxFinds.MatchCase) != 0) ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase;
+			bool up = (paraOptions & RichTextBoxFinds.Reverse) != 0;
+			int from = Math.Min(Math.Max(paraStart, 0), text.Length);
+			int found = -1;
+			while(paraText != string.Empty)
+			{
+				if(up)
+				{
+					found = (from >= paraText.Length) ? text.LastIndexOf(paraText, from - 1, from, comparison) : -1;
+				}
+				else
+				{
+					found = text.IndexOf(paraText, from, comparison);
+				}
+				// A whole-word search skips matches that touch a letter, digit or underscore.
+				if(found == -1 || (paraOptions & RichTextBoxFinds.WholeWord) == 0
+					|| (!IsWordChar(text, found - 1) && !IsWordChar(text, found + paraText.Length)))
+				{
+					break;
+				}
+				from = up ? found + paraText.Length - 1 : found + 1;
+			}//while;
+			if(found != -1)
+			{
+				editor.ActiveTextAreaControl.SelectionManager.SetSelection(editor.Document.OffsetToPosition(found),
+					editor.Document.OffsetToPosition(found + paraText.Length));
+				editor.ActiveTextAreaControl.Caret.Position = editor.Document.OffsetToPosition(found + paraText.Length);
+				editor.ActiveTextAreaControl.TextArea.ScrollTo(editor.ActiveTextAreaControl.Caret.Line);
+			}//if;
+			return found;
 		}//Find()..;
 
+		private static bool IsWordChar(string paraText, int paraIndex)
+		{
+			return paraIndex >= 0 && paraIndex < paraText.Length && (char.IsLetterOrDigit(paraText[paraIndex]) || paraText[paraIndex] == '_');
+		}
+
+		/// <summary>
+		/// Replaces the current selection; without a selection nothing changes.
+		/// </summary>
 		public void Replace(string paraText)
 		{
+			if(editor.ActiveTextAreaControl.SelectionManager.HasSomethingSelected)
+			{
+				editor.ActiveTextAreaControl.TextArea.InsertString(paraText);
+			}
 		}//Replace()...;
 
 		#endregion;

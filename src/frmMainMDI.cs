@@ -10,7 +10,7 @@ namespace NormeMex
 	using System.Xml;
 	using System.Reflection;
 	using Microsoft.Win32;
-	using IDECommon;
+	using static IDECommon;
 
 	public class frmMainMDI : System.Windows.Forms.Form
 	{
@@ -187,10 +187,10 @@ namespace NormeMex
 		{
 			tree=new frmTreeView("WorkSpace Does'nt exist");
 			compilerLog=new frmCompilerMsg();
-			tree.MdiParent=this;
+			tree.TopLevel=false;
 			panelTreeView.Controls.Add(tree);
 			tree.Dock=DockStyle.Fill;
-			compilerLog.MdiParent=this;
+			compilerLog.TopLevel=false;
 			panelCompilerMsg.Controls.Add(compilerLog);
 			compilerLog.Dock=DockStyle.Fill;
 			tree.Show();

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Xml.XPath;
 using System.IO;
-using IDECommon;
+using static NormeMex.IDECommon;
 
 
 namespace NormeMex

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.IO;
 using System.Xml.XPath;
-using IDECommon;
+using static NormeMex.IDECommon;
 
 namespace NormeMex
 {
