@@ -209,7 +209,7 @@ namespace NormeMex
 		{
 			char[] delimiter = new char[1];
 			delimiter[0] = '\\';
-			char[] delimitArray = delimiter;
+			char[] delimitArray = {'\\', Path.DirectorySeparatorChar};
 			int tIndex = 0;
 			ParamFileName = "";
 			//store the latest token found in a string type
@@ -225,8 +225,9 @@ namespace NormeMex
 		}
 
 		/// <summary>
-		/// Joins every token but the last, each followed by a backslash: "C:\a\b.c" gives "C:\a\".
-		/// A name with no backslash gives an empty string.
+		/// Splits on backslashes and the system separator and joins every token but the last, each
+		/// followed by the system separator: "/a/b.c" gives "/a/". A name with no separator gives an
+		/// empty string.
 		/// </summary>
 		public string getFilePath(string ParamFileNameAndPath)
 		{
@@ -234,7 +235,7 @@ namespace NormeMex
 			string tDirectory="";
 			char[] delimiter = new char[1];
 			delimiter[0] = '\\';
-			char[] delimitArray = delimiter;
+			char[] delimitArray = {'\\', Path.DirectorySeparatorChar};
 			ii=jj=0;
 			foreach(string n in ParamFileNameAndPath.Split(delimitArray))//count the total no of tokens
 			{
@@ -245,7 +246,7 @@ namespace NormeMex
 				jj ++;
 				if(jj < ii)//Extract the path excludung the file name to which it is referring to
 				{
-					tDirectory = tDirectory + k + "\\";
+					tDirectory = tDirectory + k + Path.DirectorySeparatorChar;
 				}
 			}
 			return tDirectory;

@@ -55,6 +55,7 @@ namespace NormeMex
             targetName = ParamtargetName;
             fileManager = new IDEFileManager((short) IDEFileManager.DefaultDirectories.NoDefault);
             varMap = new Hashtable();
+            InitializeTimer();
             LoadDefaultSettings(IDECommon.Settings.CompilerSetting);
             LoadDefaultSettings(IDECommon.Settings.TargetSetting);
             LoadDefaultVarMapItems();
@@ -90,6 +91,7 @@ namespace NormeMex
 
             fileManager = new IDEFileManager((short) IDEFileManager.DefaultDirectories.DefaultDir);
             varMap = new Hashtable();
+            InitializeTimer();
             // This must come before LoadDefaultVarMapItems. LoadOtherProjectDetails loads the
             // compiler and target variables when it reads the Target element, and saved Var values
             // only overwrite keys that already exist.
@@ -112,6 +114,7 @@ namespace NormeMex
             
             fileManager = new IDEFileManager((short) IDEFileManager.DefaultDirectories.DefaultDir);
             varMap = new Hashtable();
+            InitializeTimer();
 
             string temp = null;
             string fileExt = "";
@@ -875,15 +878,15 @@ namespace NormeMex
         }
 
         /// <summary>
-        /// The directory of the executing assembly, with the "file:\" prefix removed from the
-        /// CodeBase path and converted to its short path form, followed by "\make\".
+        /// The directory of the executing assembly, converted to its short path form, followed by
+        /// the "make" folder and a separator.
         /// </summary>
         private string GetInstCmdPath()
         {
-            string execPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase);
+            string execPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             execPath = execPath.Replace(@"file:\", "");
             
-            return IDECommon.Common.ToShortPathName(execPath) + @"\make\";
+            return IDECommon.Common.ToShortPathName(execPath) + Path.DirectorySeparatorChar + "make" + Path.DirectorySeparatorChar;
         }
 
         /// <summary>
@@ -1061,7 +1064,7 @@ namespace NormeMex
                     if (cmpInfo.DialogResult == DialogResult.OK)
                     {
                         RegistryKey newRegKey = localMachineKey.CreateSubKey(tempKeyStr);
-                        newRegKey.SetValue(entryName, cmpInfo.SelectedCmpPath);
+                        newRegKey.SetValue(entryName.ToUpper(), cmpInfo.SelectedCmpPath);
 
                         if (varMap.ContainsKey("CompInstalPath"))
                             varMap.Remove("CompInstalPath");
@@ -1141,7 +1144,7 @@ namespace NormeMex
                         settingChnged = false;
                     }
                     
-                    string makeExec = Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase);
+                    string makeExec = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
                     makeExec = makeExec.Replace(@"file:\", "");
                     string tempFilePath = @"""" + makeExec + @"\make\make.exe""";
 
@@ -1160,17 +1163,17 @@ namespace NormeMex
                     makeProcess.StartInfo.EnvironmentVariables["PATH"] = compInstPath.varValue + ";" + compInstPath.varValue + @"\bin";
 
 
-                    string tempPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase) + @"\make";
+                    string tempPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + Path.DirectorySeparatorChar + "make";
                     tempPath = tempPath.Replace(@"file:\","");
                     string errFileShortPath = IDECommon.Common.ToShortPathName(tempPath);
 
                     tempPath += @"\errorlog.txt";
-                    errFileShortPath += @"\errorlog.txt";
+                    errFileShortPath += Path.DirectorySeparatorChar + "errorlog.txt";
 
                     // Make runs through the command shell so that both stdout and stderr go to
                     // errorlog.txt. Short path names keep paths containing spaces out of the
                     // command line.
-                    makeProcess.StartInfo.Arguments = @"/c " + IDECommon.Common.ToShortPathName(makeExec + @"\make\make.exe")
+                    makeProcess.StartInfo.Arguments = @"/c " + IDECommon.Common.ToShortPathName(Path.Combine(makeExec, "make", "make.exe"))
                                                            + " -f " + IDECommon.Common.ToShortPathName(makeFile) + " > " + errFileShortPath + " 2>&1";
                      // Make runs in the project directory.
                      makeProcess.StartInfo.WorkingDirectory = ((IDEVar)varMap["ProjDir"]).varValue;
@@ -1298,7 +1301,7 @@ namespace NormeMex
                     //The make must be done based on new files only.
                     //So clean first,then build
 
-                    string makeExec = Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase);
+                    string makeExec = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
                     makeExec = makeExec.Replace(@"file:\", "");
                     string tempFilePath = @"""" + makeExec + @"\make\make.exe""";
 
@@ -1313,14 +1316,14 @@ namespace NormeMex
                     IDEVar compInstPath = (IDEVar)varMap["CompInstalPath"];
                     makeProcess.StartInfo.EnvironmentVariables["PATH"] = compInstPath.varValue + ";" + compInstPath.varValue + @"\bin";
 
-                    string tempPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase) + @"\make";
+                    string tempPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + Path.DirectorySeparatorChar + "make";
                     tempPath = tempPath.Replace(@"file:\","");
                     string errFileShortPath = IDECommon.Common.ToShortPathName(tempPath);
 
                     tempPath += @"\errorlog.txt";
-                    errFileShortPath += @"\errorlog.txt";
+                    errFileShortPath += Path.DirectorySeparatorChar + "errorlog.txt";
 
-                    makeProcess.StartInfo.Arguments = @"/c " + IDECommon.Common.ToShortPathName(makeExec + @"\make\make.exe")
+                    makeProcess.StartInfo.Arguments = @"/c " + IDECommon.Common.ToShortPathName(Path.Combine(makeExec, "make", "make.exe"))
                                                            + " -f " + makeFile + " clean";
                     makeProcess.StartInfo.WorkingDirectory = ((IDEVar)varMap["ProjDir"]).varValue;
                     makeProcess.StartInfo.UseShellExecute = false;
@@ -1337,7 +1340,7 @@ namespace NormeMex
                     // same outputs.
                     makeProcess.WaitForExit();
 
-                    makeProcess.StartInfo.Arguments = @"/c " + IDECommon.Common.ToShortPathName(makeExec + @"\make\make.exe")
+                    makeProcess.StartInfo.Arguments = @"/c " + IDECommon.Common.ToShortPathName(Path.Combine(makeExec, "make", "make.exe"))
                                                            + " -f " + IDECommon.Common.ToShortPathName(makeFile) + " > " + errFileShortPath + " 2>&1";
                     if (makeProcess.Start() == false)
                     {

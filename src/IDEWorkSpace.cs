@@ -227,10 +227,10 @@ namespace NormeMex
 	
 						if (reader.NodeType != XmlNodeType.Notation)
 						{
-							// A path that contains neither the workspace folder nor a drive colon
+							// A path that contains neither the workspace folder nor a root
 							// is taken as relative to the workspace folder, the reverse of the
 							// trimming done in SaveWorkSpace.
-							if (projpath.IndexOf(IDECommon.Common.getFilePath(workSpacePath)) == -1 & projpath.IndexOf(":") == -1)
+							if (projpath.IndexOf(IDECommon.Common.getFilePath(workSpacePath)) == -1 & !Path.IsPathRooted(projpath))
 								projpath = IDECommon.Common.getFilePath(workSpacePath) + projpath;
 				
 							if (File.Exists(projpath))
@@ -457,20 +457,19 @@ namespace NormeMex
 			frmMainMDI.instance.compilerLog.ClearMessages();
 			try
 			{
-				string strAppPathNew=Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase);
-				// CodeBase is a file URI, so the scheme prefix is stripped to leave a plain
-				// directory path.
+				string strAppPathNew=Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
+				// The assembly's location is a plain directory path.
 				strAppPathNew=strAppPathNew.Replace(@"file:\","");
 				string strMake=strAppPathNew+@"\make\make.exe";
 				strMake=IDECommon.Common.ToShortPathName(strMake);
-				string injectErrlog=Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase)+@"\make";
+				string injectErrlog=Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location)+@"\make";
 				injectErrlog=injectErrlog.Replace(@"file:\","");
 				string shortErrlog=IDECommon.Common.ToShortPathName(injectErrlog);
 	
 				injectErrlog+=@"\errorlog.txt";
 				shortErrlog+=@"\errorlog.txt";
 
-				string strMakeFile=strAppPathNew+@"\make\makes.bat";
+				string strMakeFile=Path.Combine(strAppPathNew,"make","makes.bat");
 				FileInfo f=new FileInfo(injectErrlog);
 				// The old log is deleted so that the wait below only succeeds once this build has
 				// created a new one.

@@ -294,7 +294,7 @@ namespace NormeMex
 								{
 									currError.fileName = filepathElements[0].Trim() + ":" + filepathElements[1].Trim(); //puting together the filename
 									//converting the "\" to "/" becos we have a different fileformat compare to gm.
-									currError.fileName = currError.fileName.Replace("/","\\");
+									currError.fileName = currError.fileName.Replace('/',Path.DirectorySeparatorChar);
 								}//end if
 								else
 								{
@@ -310,7 +310,7 @@ namespace NormeMex
 									//For errors with realtive addresses like  Building BIN/Title.exe (BIN/Title.exe)
 									currError.fileName = filepathElements[0];
 									//converting the "\" to "/" becos we have a different fileformat compare to gm.
-									currError.fileName = currError.fileName.Replace("/","\\");
+									currError.fileName = currError.fileName.Replace('/',Path.DirectorySeparatorChar);
 								}//end else
 								break;
 							case 2:  //index 2 conatins the line no.
@@ -422,13 +422,13 @@ namespace NormeMex
 									{
 										currError.fileName = messages[0].Trim() + ":" + messages[1].Trim(); 
 										//converting the "\" to "/" becos we have a different fileformat compare to gm.
-										currError.fileName = currError.fileName.Replace("/","\\");
+										currError.fileName = currError.fileName.Replace('/',Path.DirectorySeparatorChar);
 									}//end if
 									else
 									{
 										currError.fileName = messages[0];
 										//converting the "\" to "/" becos we have a different fileformat compare to gm.
-										currError.fileName = currError.fileName.Replace("/","\\");
+										currError.fileName = currError.fileName.Replace('/',Path.DirectorySeparatorChar);
 									}//end else
 									break;
 								case 2:

@@ -1139,7 +1139,7 @@ namespace NormeMex
 						dptFileName = openWorkSpaceWindow.FileName;
 						// Create a new work space with the same name as the dpt file
 						string wsPath = Path.GetDirectoryName(openWorkSpaceWindow.FileName) + 
-							"\\" + Path.GetFileNameWithoutExtension(openWorkSpaceWindow.FileName) + ".dws";
+							Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(openWorkSpaceWindow.FileName) + ".dws";
 						this.CreateNewWorkSpace(wsPath, Path.GetFileNameWithoutExtension(projectName));
 						this.ReadFileInfoFromDpt(openWorkSpaceWindow.FileName);
 
@@ -1236,7 +1236,7 @@ namespace NormeMex
 					IDEWorkSpace workspace=IDEWorkSpace.SingleInstance;
 					newProjectName=frmNewProject.ProjectName;
 					// The project file is <directory>\<name>.dpr, for example C:\work\motor.dpr.
-					newProjectPath=frmNewProject.ProjectDirectory+"\\"+newProjectName+".dpr";
+					newProjectPath=frmNewProject.ProjectDirectory+Path.DirectorySeparatorChar+newProjectName+".dpr";
 					IDEWorkSpace.SingleInstance.AddNewProject(newProjectName,newProjectPath,
 						frmNewProject.CompilerName,frmNewProject.TargetName);
 					IDEProject project=workspace.ProjectInstance(workspace.CurrentProjectIndex);
@@ -1858,7 +1858,7 @@ namespace NormeMex
 				{
 
 					RegistryKey myKey = hkml.CreateSubKey(subkey);
-					myKey.SetValue(key, cmpInfo.SelectedCmpPath);
+					myKey.SetValue(key.ToUpper(), cmpInfo.SelectedCmpPath);
 					((Compiler)compilers[((MenuItem)sender).Text]).installedPath=cmpInfo.SelectedCmpPath;
 					hkml.Close();
 					myKey.Close();
@@ -2061,9 +2061,8 @@ namespace NormeMex
 		{
 			try
 			{
-				string filename=Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase)+"\\UserManual\\MiniIDE_User_Manual.pdf";
-				// CodeBase is a file URI; removing the "file:\" prefix that GetDirectoryName
-				// leaves gives a local path.
+				string filename=Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location)+"\\UserManual\\MiniIDE_User_Manual.pdf";
+				// The assembly's location is a local path.
 				filename=filename.Replace("file:\\","");
 				HelpWin.ShowURL(filename,false);
 			}
@@ -2168,7 +2167,7 @@ namespace NormeMex
                 }
                 sr.Close();
                 IDEWorkSpace.SingleInstance.AddDptProject(Path.GetFileNameWithoutExtension(Path.GetFileName(paraDptFile)),
-                   Path.GetDirectoryName(paraDptFile) + "\\" + Path.GetFileNameWithoutExtension(paraDptFile) + ".dpr",
+                   Path.GetDirectoryName(paraDptFile) + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(paraDptFile) + ".dpr",
                    compilerName, targetName, fileArr);
                 IDEWorkSpace.SingleInstance.SaveWorkSpace();
             }
@@ -2220,7 +2219,7 @@ namespace NormeMex
                         this.CloseWorksSpace();
                         Common.GetFileNameAndPath(dptFileName, out projectName, false);
                         string wsPath = Path.GetDirectoryName(dptFileName) +
-                            "\\" + Path.GetFileNameWithoutExtension(dptFileName) + ".dws";
+                            Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(dptFileName) + ".dws";
                         this.CreateNewWorkSpace(wsPath, Path.GetFileNameWithoutExtension(projectName));
                         this.ReadFileInfoFromDpt(dptFileName);
                         this.FrameWsTree(projectName);

@@ -1,0 +1,110 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using NormeMex;
+
+namespace MiniIDE.Tests
+{
+	/// <summary>
+	/// Shared set-up: a registry and a folder of its own for each run, the shell stand-in as
+	/// COMSPEC, and the main window made as Main makes it.
+	/// </summary>
+	public static class TestEnv
+	{
+		static readonly string root = Path.Combine(Path.GetTempPath(), "miniide-tests-" + Guid.NewGuid().ToString("N"));
+		static int folders;
+
+		static TestEnv()
+		{
+			Directory.CreateDirectory(root);
+			Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(root, "registry"));
+			string repo = Path.GetDirectoryName(typeof(TestEnv).Assembly.Location);
+			while (!File.Exists(Path.Combine(repo, "MiniIDE.csproj")))
+				repo = Path.GetDirectoryName(repo);
+			Environment.SetEnvironmentVariable("COMSPEC", Path.Combine(repo, "stubs", "cmd"));
+		}
+
+		/// <summary>
+		/// A new main window with no workspace open, and a fresh folder.
+		/// </summary>
+		public static string Start()
+		{
+			if (frmMainMDI.instance != null)
+			{
+				if (IDEWorkSpace.SingleInstance.WorkSpacePath != string.Empty)
+					frmMainMDI.instance.CloseWorksSpace();
+				frmMainMDI.instance.Dispose();
+			}
+			frmMainMDI.instance = new frmMainMDI();
+			string folder = Path.Combine(root, "t" + (++folders));
+			Directory.CreateDirectory(folder);
+			return folder + Path.DirectorySeparatorChar;
+		}
+
+		public static void RecordCompilerPath(string compiler, string path)
+		{
+			RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Pelrebex Technologies\MiniIDE\" + compiler);
+			key.SetValue("INSTALLDIR", path);
+			key.Close();
+		}
+
+		/// <summary>
+		/// A workspace with one new sdcc/xc888 project holding the given source files.
+		/// </summary>
+		public static IDEProject NewProject(string folder, string name, params string[] sources)
+		{
+			IDEWorkSpace workspace = IDEWorkSpace.SingleInstance;
+			if (workspace.WorkSpacePath == string.Empty)
+				workspace.NewWorkSpace("ws", folder + "ws.dws");
+			workspace.AddNewProject(name, folder + name + ".dpr", "sdcc", "xc888");
+			IDEProject project = workspace.ProjectInstance(workspace.CurrentProjectIndex);
+			project.fileManager.currentDirectoryIndex = 1;
+			foreach (string source in sources)
+			{
+				File.WriteAllText(folder + Path.GetFileName(source.Split('|')[0]), source.Split('|')[1]);
+				project.fileManager.OpenFile(source.Split('|')[0], folder + source.Split('|')[0]);
+			}
+			project.SaveProject();
+			workspace.SaveWorkSpace();
+			return project;
+		}
+
+		public static object Get(object target, string field)
+		{
+			return target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(target);
+		}
+
+		public static object Call(object target, string method, params object[] args)
+		{
+			return target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).Invoke(target, args);
+		}
+
+		/// <summary>
+		/// The rows of the message pane.
+		/// </summary>
+		public static string Messages()
+		{
+			ListView list = (ListView)Get(frmMainMDI.instance.compilerLog, "LstCompilerMsg");
+			string text = string.Empty;
+			foreach (ListViewItem item in list.Items)
+				text += item.Text + "\n";
+			return text;
+		}
+
+		/// <summary>
+		/// Runs the window timers until the message pane ends with the Done row.
+		/// </summary>
+		public static string WaitForDone()
+		{
+			DateTime end = DateTime.Now.AddSeconds(60);
+			while (!Messages().Contains("-Done-") && DateTime.Now < end)
+			{
+				Application.DoEvents();
+				System.Threading.Thread.Sleep(50);
+			}
+			return Messages();
+		}
+	}
+}
