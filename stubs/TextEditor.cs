@@ -398,23 +398,23 @@ namespace ICSharpCode.TextEditor.Document
 				string text = textArea.Text;
 				List<LineSegment> lines = new List<LineSegment>();
 				int start = 0;
-				for (int i = 0; i <= text.Length; i++)
+				int i = 0;
+				while (true)
 				{
+					while (i < text.Length && text[i] != '\r' && text[i] != '\n')
+						i++;
 					int breakLength = 0;
-					if (i < text.Length && text[i] == '\r')
-						breakLength = (i + 1 < text.Length && text[i + 1] == '\n') ? 2 : 1;
-					else if (i < text.Length && text[i] == '\n')
-						breakLength = 1;
-					if (breakLength > 0 || i == text.Length)
-					{
-						LineSegment line = new LineSegment();
-						line.Offset = start;
-						line.Length = i - start;
-						line.TotalLength = line.Length + breakLength;
-						lines.Add(line);
-						i += breakLength - 1;
-						start = i + 1;
-					}
+					if (i < text.Length)
+						breakLength = (text[i] == '\r' && i + 1 < text.Length && text[i + 1] == '\n') ? 2 : 1;
+					LineSegment line = new LineSegment();
+					line.Offset = start;
+					line.Length = i - start;
+					line.TotalLength = line.Length + breakLength;
+					lines.Add(line);
+					if (breakLength == 0)
+						break;
+					i += breakLength;
+					start = i;
 				}
 				return lines;
 			}
