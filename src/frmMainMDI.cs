@@ -160,8 +160,9 @@ namespace NormeMex
 			workspace.CurrentProjectIndex=0;
 			UpdateMenuAfterWorkSpace();
             // Window layout is restored only after the workspace is open, because the .dop file is
-            // found from the workspace path and name.
-            this.OpenIdeOpts();
+            // found from the workspace path and name, and once this window shows, since editor
+            // windows placed before their MDI parent shows do not keep their places.
+            this.Shown += delegate { this.OpenIdeOpts(); };
 		}
 
 		/// <summary>

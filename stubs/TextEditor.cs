@@ -134,6 +134,16 @@ namespace ICSharpCode.TextEditor
 		}
 
 		/// <summary>
+		/// The text box selects all its text on its first focus; the editor keeps its caret.
+		/// </summary>
+		protected override void OnGotFocus(EventArgs e)
+		{
+			base.OnGotFocus(e);
+			if (SelectionLength == TextLength && TextLength > 0)
+				Select(Caret.Offset, 0);
+		}
+
+		/// <summary>
 		/// Every edit pushes the text before it on the undo stack, empties the redo stack and
 		/// raises DocumentChanged.
 		/// </summary>

@@ -38,6 +38,7 @@ namespace MiniIDE.Tests
 				frmMainMDI.instance.Dispose();
 			}
 			frmMainMDI.instance = new frmMainMDI();
+			frmMainMDI.instance.Show();
 			string folder = Path.Combine(root, "t" + (++folders));
 			Directory.CreateDirectory(folder);
 			return folder + Path.DirectorySeparatorChar;
@@ -79,6 +80,41 @@ namespace MiniIDE.Tests
 		public static object Call(object target, string method, params object[] args)
 		{
 			return target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).Invoke(target, args);
+		}
+
+		/// <summary>
+		/// Acts on the next modal window of the given type (a dialog, or "MessageBoxForm") once it
+		/// shows, so that the code that opened it can go on.
+		/// </summary>
+		public static void WhenShown(string type, Action<Form> act)
+		{
+			Timer timer = new Timer();
+			timer.Interval = 100;
+			timer.Tick += delegate
+			{
+				foreach (Form form in Application.OpenForms)
+				{
+					if (form.GetType().Name == type && form.Visible)
+					{
+						timer.Stop();
+						act(form);
+						return;
+					}
+				}
+			};
+			timer.Start();
+		}
+
+		/// <summary>
+		/// Answers the next message box with the given button and keeps its text in the list.
+		/// </summary>
+		public static void AnswerMessage(System.Collections.Generic.List<string> texts, DialogResult answer)
+		{
+			WhenShown("MessageBoxForm", delegate(Form box)
+			{
+				texts.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+				box.DialogResult = answer;
+			});
 		}
 
 		/// <summary>
