@@ -97,6 +97,7 @@ namespace ICSharpCode.TextEditor
 		TextEditorControl editor;
 		string lastText = string.Empty;
 		bool loading;
+		bool focused;
 
 		public TextArea(TextEditorControl paraEditor)
 		{
@@ -139,8 +140,9 @@ namespace ICSharpCode.TextEditor
 		protected override void OnGotFocus(EventArgs e)
 		{
 			base.OnGotFocus(e);
-			if (SelectionLength == TextLength && TextLength > 0)
+			if (!focused)
 				Select(Caret.Offset, 0);
+			focused = true;
 		}
 
 		/// <summary>

@@ -15,6 +15,7 @@ namespace MiniIDE.Tests
 	{
 		static readonly string root = Path.Combine(Path.GetTempPath(), "miniide-tests-" + Guid.NewGuid().ToString("N"));
 		static int folders;
+		static System.Collections.Generic.List<Timer> waiting = new System.Collections.Generic.List<Timer>();
 
 		static TestEnv()
 		{
@@ -31,6 +32,9 @@ namespace MiniIDE.Tests
 		/// </summary>
 		public static string Start()
 		{
+			foreach (Timer timer in waiting)
+				timer.Stop();
+			waiting.Clear();
 			if (frmMainMDI.instance != null)
 			{
 				if (IDEWorkSpace.SingleInstance.WorkSpacePath != string.Empty)
@@ -89,6 +93,7 @@ namespace MiniIDE.Tests
 		public static void WhenShown(string type, Action<Form> act)
 		{
 			Timer timer = new Timer();
+			waiting.Add(timer);
 			timer.Interval = 100;
 			timer.Tick += delegate
 			{
