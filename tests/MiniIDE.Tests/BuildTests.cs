@@ -37,5 +37,90 @@ namespace MiniIDE.Tests
 			Assert.Equal("Can't Build, no source files   ", messages[0]);
 			Assert.False(File.Exists(folder + "empty_makefile"));
 		}
+
+		[Fact]
+		public void CompilerErrorOpensTheFileAtItsLine()
+		{
+			string folder = TestEnv.Start();
+			TestEnv.RecordCompilerPath("sdcc", "/usr");
+			IDEProject project = TestEnv.NewProject(folder, "bad", "bad.c|int x;\nvoid main(void)\n{\n\tx = 1;\n\ty = 2;\n}\n");
+			project.Build();
+			string log = TestEnv.WaitForDone();
+			Assert.Contains("bad.c:5: error 20: Undefined identifier 'y'", log);
+			ListView list = (ListView)TestEnv.Get(frmMainMDI.instance.compilerLog, "LstCompilerMsg");
+			foreach (ListViewItem item in list.Items)
+				item.Selected = item.Text.StartsWith("bad.c:5:");
+			TestEnv.Call(frmMainMDI.instance.compilerLog, "LstCompilerMsg_DoubleClick", null, System.EventArgs.Empty);
+			frmEditSource editor = (frmEditSource)frmMainMDI.instance.ActiveMdiChild;
+			Assert.Equal(folder + "bad.c", editor.Text);
+			Assert.Equal("\ty = 2;\n", editor.editor.ActiveTextAreaControl.SelectionManager.SelectedText);
+		}
+
+		[Fact]
+		public void RebuildCleansAndCompilesAgain()
+		{
+			string folder = TestEnv.Start();
+			TestEnv.RecordCompilerPath("sdcc", "/usr");
+			IDEProject project = TestEnv.NewProject(folder, "blink", Main);
+			project.Build();
+			TestEnv.WaitForDone();
+			File.WriteAllText(folder + "main.sym", "stale");
+			project.Rebuild();
+			string log = TestEnv.WaitForDone();
+			Assert.Contains("-c main.c", log);
+			Assert.NotEqual("stale", File.ReadAllText(folder + "main.sym"));
+			Assert.True(File.Exists(folder + "output.ihx"));
+		}
+
+		[Fact]
+		public void BuildSolutionBuildsEveryProjectIntoOneLogAndSkipsOnesWithoutSources()
+		{
+			string folder = TestEnv.Start();
+			TestEnv.RecordCompilerPath("sdcc", "/usr");
+			foreach (string name in new[] { "first", "second", "empty" })
+				Directory.CreateDirectory(folder + name);
+			string sep = Path.DirectorySeparatorChar.ToString();
+			TestEnv.NewProject(folder + "first" + sep, "first", Main);
+			TestEnv.NewProject(folder + "second" + sep, "second", Main);
+			TestEnv.NewProject(folder + "empty" + sep, "empty");
+			List<string> messages = new List<string>();
+			TestEnv.AnswerMessage(messages, DialogResult.OK);
+			IDEWorkSpace.SingleInstance.BuildSolution();
+			string log = TestEnv.WaitForDone();
+			Assert.Equal("Can't build for the project empty, no source files", messages[0]);
+			Assert.Contains("~~..~~ Compiling....first", log);
+			Assert.Contains("~~..~~ Compiling....second", log);
+			Assert.DoesNotContain("Compiling....empty", log);
+			Assert.True(File.Exists(folder + "first" + sep + "output.ihx"), log);
+			Assert.True(File.Exists(folder + "second" + sep + "output.ihx"), log);
+		}
+
+		[Fact]
+		public void MakefileIsWrittenAgainOnlyAfterAChange()
+		{
+			string folder = TestEnv.Start();
+			TestEnv.RecordCompilerPath("sdcc", "/usr");
+			IDEProject project = TestEnv.NewProject(folder, "blink", Main);
+			project.Build();
+			TestEnv.WaitForDone();
+			System.DateTime old = new System.DateTime(2000, 1, 1);
+			File.SetLastWriteTime(folder + "blink_makefile", old);
+			project.Build();
+			TestEnv.WaitForDone();
+			Assert.Equal(old, File.GetLastWriteTime(folder + "blink_makefile"));
+
+			File.WriteAllText(folder + "util.c", "int util;\n");
+			project.fileManager.currentDirectoryIndex = 1;
+			project.fileManager.OpenFile("util.c", folder + "util.c");
+			project.Build();
+			TestEnv.WaitForDone();
+			Assert.Contains("$(basename util.c).rel: util.c", File.ReadAllText(folder + "blink_makefile"));
+
+			File.SetLastWriteTime(folder + "blink_makefile", old);
+			IDEWorkSpace.SingleInstance.ForceMakeFileGen();
+			project.Build();
+			TestEnv.WaitForDone();
+			Assert.NotEqual(old, File.GetLastWriteTime(folder + "blink_makefile"));
+		}
 	}
 }

@@ -25,6 +25,9 @@ namespace MiniIDE.Tests
 			while (!File.Exists(Path.Combine(repo, "MiniIDE.csproj")))
 				repo = Path.GetDirectoryName(repo);
 			Environment.SetEnvironmentVariable("COMSPEC", Path.Combine(repo, "stubs", "cmd"));
+			RegistryKey debugger = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Pelrebex Technologies\MiniIDE\MiniMon");
+			debugger.SetValue("INSTALLDIR", Path.Combine(repo, "bin", "MiniMon") + Path.DirectorySeparatorChar);
+			debugger.Close();
 		}
 
 		/// <summary>
@@ -74,6 +77,14 @@ namespace MiniIDE.Tests
 			project.SaveProject();
 			workspace.SaveWorkSpace();
 			return project;
+		}
+
+		public static Form OpenForm(string type)
+		{
+			foreach (Form form in Application.OpenForms)
+				if (form.GetType().Name == type)
+					return form;
+			return null;
 		}
 
 		public static object Get(object target, string field)
