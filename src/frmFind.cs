@@ -152,6 +152,15 @@ namespace NormeMex
 		}
 		#endregion
 
+		/// <summary>
+		/// The dialog closes with the window that owns it.
+		/// </summary>
+		protected override void OnLoad(EventArgs e)
+		{
+			base.OnLoad(e);
+			Owner.Closed += delegate { Close(); };
+		}
+
 		private void cmdFindNext_Click(object sender, System.EventArgs e)
 		{
 			frmEditSource editSource = frmMainMDI.instance.ActiveMdiChild as frmEditSource;
