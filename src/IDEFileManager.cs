@@ -267,7 +267,7 @@ namespace NormeMex
 		}
 
 		/// <summary>
-		/// Adds a source file in the active project. 
+		/// Adds a source file in the project selected in the tree. 
 		/// </summary>
 		/// <param name="ParamFileName">The filename of the file</param>
 		/// <param name="ParamFilePath">The path/filename of the file</param>
@@ -280,11 +280,11 @@ namespace NormeMex
 			// Mode 0 passed to the editor here, against mode 1 for existing files in OpenFile.
 			fileInfo.editWindow = new frmEditSource(ParamFilePath, 0);
 			filesList.Add(fileInfo);
-			IDEWorkSpace.SingleInstance.ActiveProject.flChanged = true;
+			IDEWorkSpace.SingleInstance.ProjectInstance(IDEWorkSpace.SingleInstance.CurrentProjectIndex).flChanged = true;
 		}
 
 		/// <summary>
-		/// Open a file in the active project. 
+		/// Open a file in the project selected in the tree. 
 		/// </summary>
 		/// <param name="ParamFileName">The filename of the file</param>
 		/// <param name="ParamFilePath">The path/filename of the file</param>
@@ -294,7 +294,7 @@ namespace NormeMex
 			FileInformation fileInfo = new FileInformation(ParamFileName, ParamFilePath);
 			fileInfo.editWindow = new frmEditSource(ParamFilePath, 1);
 			filesList.Add(fileInfo);
-			IDEWorkSpace.SingleInstance.ActiveProject.flChanged = true;
+			IDEWorkSpace.SingleInstance.ProjectInstance(IDEWorkSpace.SingleInstance.CurrentProjectIndex).flChanged = true;
 			// Unlike AddNewFile, this renumbers window indexes after adding.
 			AdjustDocIds();
 		}
@@ -428,7 +428,7 @@ namespace NormeMex
 			// Removing shifts later entries down by one, so open windows must get their new
 			// positions or SaveAsFile would overwrite the wrong entry.
 			AdjustDocIds();
-			IDEWorkSpace.SingleInstance.ActiveProject.flChanged = true;
+			IDEWorkSpace.SingleInstance.ProjectInstance(IDEWorkSpace.SingleInstance.CurrentProjectIndex).flChanged = true;
 		}
 
 		public void AdjustDocIds()

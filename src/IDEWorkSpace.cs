@@ -151,7 +151,7 @@ namespace NormeMex
 		}
 		/// <summary>
 		/// Removes the current project. If it was the active one, project 0 becomes active; if the
-		/// active index now equals the count, it is moved back one so it stays in range.
+		/// active one came after it, its index is moved back one so it stays the same project.
 		/// </summary>
 		public void RemoveProject()
 		{
@@ -159,7 +159,7 @@ namespace NormeMex
 			projects.RemoveAt(currentProjectIndex);
 			if(ActiveProjectIndex == currentProjectIndex)
 				ActiveProjectIndex = 0;
-			else if (ActiveProjectIndex == ProjectCount)
+			else if (ActiveProjectIndex > currentProjectIndex)
 				ActiveProjectIndex = (short)(ActiveProjectIndex-1);
 		}
 		/*

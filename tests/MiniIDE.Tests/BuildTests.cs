@@ -14,7 +14,6 @@ namespace MiniIDE.Tests
 		public void BuildWritesTheMakefileRunsMakeAndEndsWithDone()
 		{
 			string folder = TestEnv.Start();
-			TestEnv.RecordCompilerPath("sdcc", "/usr");
 			IDEProject project = TestEnv.NewProject(folder, "blink", Main);
 			project.Build();
 			string log = TestEnv.WaitForDone();
@@ -29,7 +28,6 @@ namespace MiniIDE.Tests
 		public void BuildRefusesAProjectWithoutSources()
 		{
 			string folder = TestEnv.Start();
-			TestEnv.RecordCompilerPath("sdcc", "/usr");
 			IDEProject project = TestEnv.NewProject(folder, "empty");
 			List<string> messages = new List<string>();
 			TestEnv.AnswerMessage(messages, DialogResult.OK);
@@ -42,7 +40,6 @@ namespace MiniIDE.Tests
 		public void CompilerErrorOpensTheFileAtItsLine()
 		{
 			string folder = TestEnv.Start();
-			TestEnv.RecordCompilerPath("sdcc", "/usr");
 			IDEProject project = TestEnv.NewProject(folder, "bad", "bad.c|int x;\nvoid main(void)\n{\n\tx = 1;\n\ty = 2;\n}\n");
 			project.Build();
 			string log = TestEnv.WaitForDone();
@@ -60,7 +57,6 @@ namespace MiniIDE.Tests
 		public void RebuildCleansAndCompilesAgain()
 		{
 			string folder = TestEnv.Start();
-			TestEnv.RecordCompilerPath("sdcc", "/usr");
 			IDEProject project = TestEnv.NewProject(folder, "blink", Main);
 			project.Build();
 			TestEnv.WaitForDone();
@@ -76,7 +72,6 @@ namespace MiniIDE.Tests
 		public void BuildSolutionBuildsEveryProjectIntoOneLogAndSkipsOnesWithoutSources()
 		{
 			string folder = TestEnv.Start();
-			TestEnv.RecordCompilerPath("sdcc", "/usr");
 			foreach (string name in new[] { "first", "second", "empty" })
 				Directory.CreateDirectory(folder + name);
 			string sep = Path.DirectorySeparatorChar.ToString();
@@ -93,20 +88,27 @@ namespace MiniIDE.Tests
 			Assert.DoesNotContain("Compiling....empty", log);
 			Assert.True(File.Exists(folder + "first" + sep + "output.ihx"), log);
 			Assert.True(File.Exists(folder + "second" + sep + "output.ihx"), log);
+
+			// A file added to a project that is not the active one is built with it.
+			IDEWorkSpace.SingleInstance.CurrentProjectIndex = 1;
+			File.WriteAllText(folder + "second" + sep + "util.c", "int util;\n");
+			IDEWorkSpace.SingleInstance.ProjectInstance(1).fileManager.OpenFile("util.c", folder + "second" + sep + "util.c");
+			TestEnv.AnswerMessage(messages, DialogResult.OK);
+			IDEWorkSpace.SingleInstance.BuildSolution();
+			Assert.Contains("-c util.c", TestEnv.WaitForDone());
 		}
 
 		[Fact]
 		public void MakefileIsWrittenAgainOnlyAfterAChange()
 		{
 			string folder = TestEnv.Start();
-			TestEnv.RecordCompilerPath("sdcc", "/usr");
 			IDEProject project = TestEnv.NewProject(folder, "blink", Main);
 			project.Build();
 			TestEnv.WaitForDone();
 			System.DateTime old = new System.DateTime(2000, 1, 1);
 			File.SetLastWriteTime(folder + "blink_makefile", old);
 			project.Build();
-			TestEnv.WaitForDone();
+			Assert.Contains("Nothing to be done", TestEnv.WaitForDone());
 			Assert.Equal(old, File.GetLastWriteTime(folder + "blink_makefile"));
 
 			File.WriteAllText(folder + "util.c", "int util;\n");
@@ -119,7 +121,7 @@ namespace MiniIDE.Tests
 			File.SetLastWriteTime(folder + "blink_makefile", old);
 			IDEWorkSpace.SingleInstance.ForceMakeFileGen();
 			project.Build();
-			TestEnv.WaitForDone();
+			Assert.Contains("-c main.c", TestEnv.WaitForDone());
 			Assert.NotEqual(old, File.GetLastWriteTime(folder + "blink_makefile"));
 		}
 	}

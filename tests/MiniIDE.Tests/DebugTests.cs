@@ -10,7 +10,6 @@ namespace MiniIDE.Tests
 	{
 		static IDEProject Built(string folder)
 		{
-			TestEnv.RecordCompilerPath("sdcc", "/usr");
 			IDEProject project = TestEnv.NewProject(folder, "blink", BuildTests.Main);
 			project.Build();
 			TestEnv.WaitForDone();

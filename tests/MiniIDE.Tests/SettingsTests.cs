@@ -74,7 +74,6 @@ namespace MiniIDE.Tests
 		public void CompilerPathIsShownRefusedWhenEmptyAndRecordedUnderTheNameTheBuildReads()
 		{
 			TestEnv.Start();
-			TestEnv.RecordCompilerPath("sdcc", "/usr");
 			List<string> shown = new List<string>();
 			List<string> messages = new List<string>();
 			TestEnv.WhenShown("frmCmpInfo", delegate(Form dialog)

@@ -46,6 +46,7 @@ namespace MiniIDE.Tests
 			}
 			frmMainMDI.instance = new frmMainMDI();
 			frmMainMDI.instance.Show();
+			RecordCompilerPath("sdcc", "/usr");
 			string folder = Path.Combine(root, "t" + (++folders));
 			Directory.CreateDirectory(folder);
 			return folder + Path.DirectorySeparatorChar;
@@ -58,14 +59,21 @@ namespace MiniIDE.Tests
 			key.Close();
 		}
 
-		/// <summary>
-		/// A workspace with one new sdcc/xc888 project holding the given source files.
-		/// </summary>
 		public static IDEProject NewProject(string folder, string name, params string[] sources)
+		{
+			return NewProject(folder, name, DialogResult.No, sources);
+		}
+
+		/// <summary>
+		/// A workspace with one new sdcc/xc888 project holding the given source files; the offer of
+		/// the start-up file gets the given answer.
+		/// </summary>
+		public static IDEProject NewProject(string folder, string name, DialogResult startUp, params string[] sources)
 		{
 			IDEWorkSpace workspace = IDEWorkSpace.SingleInstance;
 			if (workspace.WorkSpacePath == string.Empty)
 				workspace.NewWorkSpace("ws", folder + "ws.dws");
+			AnswerMessage(new System.Collections.Generic.List<string>(), startUp);
 			workspace.AddNewProject(name, folder + name + ".dpr", "sdcc", "xc888");
 			IDEProject project = workspace.ProjectInstance(workspace.CurrentProjectIndex);
 			project.fileManager.currentDirectoryIndex = 1;

@@ -67,9 +67,11 @@ namespace MiniIDE.Tests
 		public void NewProjectWritesItsFoldersAndVariables()
 		{
 			string folder = TestEnv.Start();
-			TestEnv.NewProject(folder, "blink");
+			TestEnv.NewProject(folder, "blink", DialogResult.Yes);
+			Assert.True(File.Exists(folder + "_startup.c"));
 			XmlDocument dpr = new XmlDocument();
 			dpr.Load(folder + "blink.dpr");
+			Assert.Equal("_startup.c", dpr.SelectSingleNode("/Project/Directory[Name='Source Files']/File/@Path").Value);
 			XmlNodeList names = dpr.SelectNodes("/Project/Directory/Name");
 			Assert.Equal(new[] { "Header Files", "Source Files", "Resource Files" }, new[] { names[0].InnerText, names[1].InnerText, names[2].InnerText });
 			Assert.Equal("sdcc", dpr.SelectSingleNode("/Project/Compiler").InnerText);
@@ -104,7 +106,9 @@ namespace MiniIDE.Tests
 			TestEnv.Call(frmMainMDI.instance, "CreateNewWorkSpace", folder + "ws.dws", "ws");
 			TestEnv.NewProject(folder, "blink");
 			File.Copy(folder + "blink.dpr", folder + "second.dpr");
+			File.Copy(folder + "blink.dpr", folder + "third.dpr");
 			IDEWorkSpace.SingleInstance.AddExistingProject("second", folder + "second.dpr", "Yes");
+			IDEWorkSpace.SingleInstance.AddExistingProject("third", folder + "third.dpr", "No");
 			TestEnv.Call(frmMainMDI.instance, "FrameWsTree", "ws");
 			frmMainMDI.instance.tree.SetActiveProject(1);
 			Assert.Equal(1, IDEWorkSpace.SingleInstance.ActiveProjectIndex);
@@ -113,10 +117,10 @@ namespace MiniIDE.Tests
 
 			Tree().SelectedNode = Tree().Nodes[0].Nodes[0];
 			frmMainMDI.instance.RemoveProject();
-			Assert.Equal(1, IDEWorkSpace.SingleInstance.ProjectCount);
+			Assert.Equal(2, IDEWorkSpace.SingleInstance.ProjectCount);
 			Assert.Equal("second", IDEWorkSpace.SingleInstance.ActiveProject.ProjectName);
 			Assert.DoesNotContain("blink.dpr", File.ReadAllText(folder + "ws.dws"));
-			Assert.Single(Tree().Nodes[0].Nodes);
+			Assert.Equal(2, Tree().Nodes[0].Nodes.Count);
 		}
 
 		[Fact]
