@@ -552,6 +552,8 @@ namespace NormeMex
 
 		private void timerClock_Tick(object sender, System.EventArgs e)
 		{
+			if(fileModifiedRaised)
+				Reload();
 		}
 
 		private void Document_DocumentChanged(object sender,  ICSharpCode.TextEditor.Document.DocumentEventArgs e)

@@ -1537,7 +1537,7 @@ namespace NormeMex
 					sourc=(frmEditSource)child;
 					// A file already open in an editor is brought to the front instead of being
 					// opened twice.
-					if(sourc.Text==openFileDialog.FileName)
+					if(sourc.Text.TrimEnd('*')==openFileDialog.FileName)
 					{
 						sourc.BringToFront();
 						return;
@@ -1570,7 +1570,7 @@ namespace NormeMex
 					sourc=(frmEditSource)child;
 					// An editor already open on the chosen name is closed first, so the new empty
 					// editor is the only one on that path.
-					if(sourc.Text==createNewDlg.FileName)
+					if(sourc.Text.TrimEnd('*')==createNewDlg.FileName)
 					{
 						sourc.Close();
 						break;
@@ -2270,7 +2270,7 @@ namespace NormeMex
                     {
                         editsrc = (frmEditSource)win;
                         tr.WriteStartElement("FileDoc");
-                        tr.WriteAttributeString("Name", editsrc.Text);
+                        tr.WriteAttributeString("Name", editsrc.Text.TrimEnd('*'));
                         // Cord is stored as top,left,width,height; for example a child at top 10,
                         // left 20, 400 wide and 300 high gives "10,20,400,300".
                         tr.WriteAttributeString("Cord", editsrc.Top.ToString() + "," +

@@ -196,7 +196,9 @@ namespace ICSharpCode.TextEditor
 			switch (keyData)
 			{
 				case Keys.Control | Keys.A:
-					SelectAll();
+					// Mono's SelectAll leaves the selection empty when the caret is at the end of a
+					// text ending in a line break.
+					Select(0, TextLength);
 					break;
 				case Keys.Control | Keys.C:
 					if (SelectionLength > 0)

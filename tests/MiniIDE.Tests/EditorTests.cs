@@ -35,13 +35,34 @@ namespace MiniIDE.Tests
 			Assert.Equal("int b;\nint a;\n", File.ReadAllText(folder + "main.c"));
 			Assert.Equal(folder + "main.c", editor.Text);
 
+			// A change made outside the editor is read back in.
+			File.WriteAllText(folder + "main.c", "int c;\n");
+			for (int wait = 0; wait < 100 && editor.editor.Text != "int c;\n"; wait++)
+			{
+				Application.DoEvents();
+				System.Threading.Thread.Sleep(50);
+			}
+			Assert.Equal("int c;\n", editor.editor.Text);
+
+			// Opening the file again, with changes unsaved, brings its editor to the front.
 			Type(editor, "x");
+			// Mono's file dialog opens in the folder it last showed; it is pointed at this one.
+			typeof(Form).Assembly.GetType("System.Windows.Forms.MWFConfig").GetMethod("SetValue").Invoke(null, new object[] { "FileDialog", "LastFolder", folder });
+			TestEnv.WhenShown("DialogForm", delegate(Form dialog)
+			{
+				// Mono's file dialog: its file name box and its Open button.
+				dialog.Controls[7].Text = folder + "main.c";
+				((Button)dialog.Controls[2]).PerformClick();
+			});
+			frmMainMDI.instance.OpenFileFromMenuAndToolBar();
+			Assert.Single(frmMainMDI.instance.MdiChildren);
+
 			List<string> messages = new List<string>();
 			TestEnv.AnswerMessage(messages, DialogResult.No);
 			frmMainMDI.instance.CloseFile();
 			Assert.Equal("Do you want to Save the changes?", messages[0]);
 			Assert.True(editor.IsDisposed);
-			Assert.Equal("int b;\nint a;\n", File.ReadAllText(folder + "main.c"));
+			Assert.Equal("int c;\n", File.ReadAllText(folder + "main.c"));
 		}
 
 		[Fact]
@@ -65,6 +86,7 @@ namespace MiniIDE.Tests
 			Assert.True(editor.CanPaste);
 			editor.EditOperations(6);
 			Assert.Equal("zero one two\n", editor.editor.Text);
+			editor.editor.ActiveTextAreaControl.Caret.Position = new System.Drawing.Point(0, 1);
 			editor.EditOperations(3);
 			editor.EditOperations(5);
 			Assert.Equal("zero one two\n", Clipboard.GetText());

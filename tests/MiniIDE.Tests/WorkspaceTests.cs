@@ -50,6 +50,8 @@ namespace MiniIDE.Tests
 			project.fileManager.OpenSelectedFileForEditing();
 			frmEditSource editor = (frmEditSource)frmMainMDI.instance.ActiveMdiChild;
 			editor.SetBounds(30, 20, 500, 300);
+			editor.editor.ActiveTextAreaControl.TextArea.InsertString("x");
+			TestEnv.AnswerMessage(new List<string>(), DialogResult.No);
 			frmMainMDI.instance.CloseWorksSpace();
 			frmMainMDI.instance.Dispose();
 
