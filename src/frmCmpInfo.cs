@@ -108,7 +108,7 @@ namespace NormeMex
 			this.lblHead.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.lblHead.Location = new System.Drawing.Point(32, 8);
 			this.lblHead.Name = "lblHead";
-			this.lblHead.Size = new System.Drawing.Size(408, 16);
+			this.lblHead.Size = new System.Drawing.Size(408, 20);
 			this.lblHead.TabIndex = 3;
 			this.lblHead.Text = "Please enter the Compiler Path";
 			// 
@@ -134,7 +134,7 @@ namespace NormeMex
 			this.lblHead2.ForeColor = System.Drawing.SystemColors.Highlight;
 			this.lblHead2.Location = new System.Drawing.Point(32, 28);
 			this.lblHead2.Name = "lblHead2";
-			this.lblHead2.Size = new System.Drawing.Size(408, 16);
+			this.lblHead2.Size = new System.Drawing.Size(408, 20);
 			this.lblHead2.TabIndex = 6;
 			this.lblHead2.Text = "Please enter the Compiler Path";
 			// 

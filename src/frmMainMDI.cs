@@ -2062,7 +2062,7 @@ namespace NormeMex
 		{
 			try
 			{
-				string filename=Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location)+"\\UserManual\\MiniIDE_User_Manual.pdf";
+				string filename=Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location),"UserManual","MiniIDE_User_Manual.pdf");
 				// The assembly's location is a local path.
 				filename=filename.Replace("file:\\","");
 				HelpWin.ShowURL(filename,false);

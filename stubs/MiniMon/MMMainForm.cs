@@ -54,10 +54,13 @@ namespace MiniMon
 		}
 
 		/// <summary>
-		/// Closing the window stops debugging too: the IDE hides it and comes back.
+		/// The user closing the window stops debugging too: the IDE hides it and comes back. When
+		/// the application ends, the window just closes.
 		/// </summary>
-		protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
+		protected override void OnFormClosing(FormClosingEventArgs e)
 		{
+			if (e.CloseReason != CloseReason.UserClosing)
+				return;
 			e.Cancel = true;
 			StopDebugging();
 		}

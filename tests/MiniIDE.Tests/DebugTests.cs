@@ -113,7 +113,9 @@ namespace MiniIDE.Tests
 			window.Close();
 			TestEnv.Call(frmMainMDI.instance, "UserManual_Help", null, System.EventArgs.Empty);
 			window = TestEnv.OpenForm("HelpWin");
-			Assert.EndsWith("MiniIDE_User_Manual.pdf", ((Control)TestEnv.Get(window, "axWebBrowser")).Text);
+			string manual = ((Control)TestEnv.Get(window, "axWebBrowser")).Text;
+			Assert.Equal("MiniIDE_User_Manual.pdf", Path.GetFileName(manual));
+			Assert.True(File.Exists(manual));
 			window.Close();
 		}
 	}
