@@ -280,7 +280,7 @@ namespace NormeMex
 			// Mode 0 passed to the editor here, against mode 1 for existing files in OpenFile.
 			fileInfo.editWindow = new frmEditSource(ParamFilePath, 0);
 			filesList.Add(fileInfo);
-			IDEWorkSpace.SingleInstance.ProjectInstance(IDEWorkSpace.SingleInstance.CurrentProjectIndex).flChanged = true;
+			frmMainMDI.Instance.CurrentProjectObj.flChanged = true;
 		}
 
 		/// <summary>
@@ -294,7 +294,7 @@ namespace NormeMex
 			FileInformation fileInfo = new FileInformation(ParamFileName, ParamFilePath);
 			fileInfo.editWindow = new frmEditSource(ParamFilePath, 1);
 			filesList.Add(fileInfo);
-			IDEWorkSpace.SingleInstance.ProjectInstance(IDEWorkSpace.SingleInstance.CurrentProjectIndex).flChanged = true;
+			frmMainMDI.Instance.CurrentProjectObj.flChanged = true;
 			// Unlike AddNewFile, this renumbers window indexes after adding.
 			AdjustDocIds();
 		}
@@ -428,7 +428,7 @@ namespace NormeMex
 			// Removing shifts later entries down by one, so open windows must get their new
 			// positions or SaveAsFile would overwrite the wrong entry.
 			AdjustDocIds();
-			IDEWorkSpace.SingleInstance.ProjectInstance(IDEWorkSpace.SingleInstance.CurrentProjectIndex).flChanged = true;
+			frmMainMDI.Instance.CurrentProjectObj.flChanged = true;
 		}
 
 		public void AdjustDocIds()

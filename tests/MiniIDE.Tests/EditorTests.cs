@@ -37,11 +37,7 @@ namespace MiniIDE.Tests
 
 			// A change made outside the editor is read back in.
 			File.WriteAllText(folder + "main.c", "int c;\n");
-			for (int wait = 0; wait < 100 && editor.editor.Text != "int c;\n"; wait++)
-			{
-				Application.DoEvents();
-				System.Threading.Thread.Sleep(50);
-			}
+			TestEnv.WaitUntil(delegate { return editor.editor.Text == "int c;\n"; });
 			Assert.Equal("int c;\n", editor.editor.Text);
 
 			// Opening the file again, with changes unsaved, brings its editor to the front.

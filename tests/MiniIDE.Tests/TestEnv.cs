@@ -158,13 +158,21 @@ namespace MiniIDE.Tests
 		/// </summary>
 		public static string WaitForDone()
 		{
+			WaitUntil(delegate { return Messages().Contains("-Done-"); });
+			return Messages();
+		}
+
+		/// <summary>
+		/// Runs the window timers until the condition holds, for at most a minute.
+		/// </summary>
+		public static void WaitUntil(Func<bool> done)
+		{
 			DateTime end = DateTime.Now.AddSeconds(60);
-			while (!Messages().Contains("-Done-") && DateTime.Now < end)
+			while (!done() && DateTime.Now < end)
 			{
 				Application.DoEvents();
 				System.Threading.Thread.Sleep(50);
 			}
-			return Messages();
 		}
 	}
 }
