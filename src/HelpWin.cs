@@ -29,8 +29,8 @@ namespace NormeMex
 		protected override void Dispose( bool disposing )
 		{
 			// Clearing the shared instance here means the next ShowURL creates a new window
-			// instead of reusing a disposed one.
-			_inst = null;
+			// instead of reusing a disposed one; a separate window leaves it alone.
+			if(_inst == this) _inst = null;
 			if( disposing )
 			{
 				if (components != null) 

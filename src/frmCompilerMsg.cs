@@ -120,8 +120,12 @@ namespace NormeMex
 				}
 				else
 				{
-					// Error text is shown as is, without parsing, and gets no entry in errors.
+					// Error text is shown as is, without parsing; its entry in errors opens
+					// nothing and keeps later rows at their indexes.
 					LstCompilerMsg.Items.Add("MiniIDE Exception : "+ParamMesg);
+					Error logged = new Error();
+					logged.lineNumber = -1;
+					errors.Add(logged);
 				}//end else
 				EnsureLastItemVisible();
 			}//end try
@@ -150,6 +154,9 @@ namespace NormeMex
 				else
 				{
 					LstCompilerMsg.Items.Add("MiniIDE Exception : "+ParamMesg);
+					Error logged = new Error();
+					logged.lineNumber = -1;
+					errors.Add(logged);
 				}//end else
 				EnsureLastItemVisible();
 			}//end try
@@ -174,9 +181,11 @@ namespace NormeMex
 		/// </summary>
 		public void CheckBldSuccess()
 		{
-			// This row is added only to the list view, so rows after it no longer line up with
-			// errors by index.
+			// The row's entry in errors opens nothing and keeps later rows at their indexes.
 			LstCompilerMsg.Items.Add("- - - - - - - - - - - - - - - - - - - - - - - - - - - - - - - - - - -Done- - - - - - - - - - - - - - - - - - - - - - - - - - - - - - - - - - -");
+			Error done = new Error();
+			done.lineNumber = -1;
+			errors.Add(done);
 			EnsureLastItemVisible();
 		}//end CheckBldSuccess
 
@@ -209,8 +218,7 @@ namespace NormeMex
 				foreach(ListViewItem currItem in LstCompilerMsg.SelectedItems)
 				{
                     short currProject;
-					// Rows beyond errors.Count, such as exception lines or the Done marker, open
-					// nothing.
+					// Rows beyond errors.Count open nothing.
 					if(currItem.Index < errors.Count)	
 					if(errors.Count > 0)
 					{
@@ -400,11 +408,9 @@ namespace NormeMex
 			Error currError;
 			try
 			{
-				// Index 0 is skipped, since only paraMessages[i+1] is read, so the first piece
-				// before the first newline is never parsed.
-				for(i = 0;i < paraMessages.Length - 1;i ++)
+				for(i = 0;i < paraMessages.Length;i ++)
 				{
-					messages = paraMessages[i+1].Split(':');
+					messages = paraMessages[i].Split(':');
 					currError = new Error();
 					
 					// Only 5 to 7 pieces are parsed for a file and line; other counts are kept as
@@ -432,9 +438,11 @@ namespace NormeMex
 									}//end else
 									break;
 								case 2:
-									// A non-numeric line piece throws FormatException, which ends
-									// the loop, so the remaining messages are dropped.
-									currError.lineNumber  = 	int.Parse(messages[2]);
+									// A non-numeric line piece keeps the message as plain text.
+									if(ValidateNum(messages[2].Trim()))
+										currError.lineNumber  = 	int.Parse(messages[2]);
+									else
+										currError.lineNumber = -1;
 									break;
 							}//end switch
 						}//end for
@@ -442,11 +450,11 @@ namespace NormeMex
 					else
 					{
 						currError.lineNumber = -1;
-						currError.message = paraMessages[i+1];
+						currError.message = paraMessages[i];
 					}//end else
 					if(currError.message != string.Empty)
 					{
-						currError.message = paraMessages[i+1];
+						currError.message = paraMessages[i];
 						errors.Add(currError);
 					}//end if
 				}//end for
@@ -458,7 +466,7 @@ namespace NormeMex
 				Error escapedError = new Error();//remaining messages will be here
 				escapedError.lineNumber = -1;
 				// Only the message that failed is kept; the ones after it are not parsed.
-				escapedError.message = paraMessages[i+1];
+				escapedError.message = paraMessages[i];
 				errors.Add(escapedError);
 			}//end catch
 			catch(Exception ex)

@@ -201,6 +201,7 @@ namespace NormeMex
                 reader.XmlResolver = null;
                 doc.Load(reader);
                 DisplayTabPages(doc, reader, IDECommon.Settings.TargetSetting);
+                reader.Close();
             }
             catch (Exception ex)
             {
@@ -535,7 +536,7 @@ namespace NormeMex
                                                 // On the first invalid box, its page is shown, the
                                                 // message appears, and focus moves to the box. Later
                                                 // boxes are not checked.
-                                                tabSetting.TabPages[tabPage].Show();
+                                                tabSetting.SelectedIndex = tabPage;
                                                 MessageBox.Show(ctrl.Name + " contains illegal value", ctrl.Name, MessageBoxButtons.OK,
                                                     MessageBoxIcon.Exclamation);
                                                 ctrl.Focus();
@@ -543,7 +544,7 @@ namespace NormeMex
                                             }
                                             catch (OverflowException)
                                             {
-                                                tabSetting.TabPages[tabPage].Show();
+                                                tabSetting.SelectedIndex = tabPage;
                                                 MessageBox.Show(ctrl.Name + ": Data OverFlow", ctrl.Name, MessageBoxButtons.OK,
                                                     MessageBoxIcon.Exclamation);
                                                 ctrl.Focus();
@@ -568,14 +569,14 @@ namespace NormeMex
                                                 max = Int64.Parse(propertz.max, System.Globalization.NumberStyles.Number);
                                             }
 			                                catch(System.FormatException){
-				                                tabSetting.TabPages[tabPage].Show();
+				                                tabSetting.SelectedIndex = tabPage;
 				                                MessageBox.Show(ctrl.Name+ " contains illegal value",ctrl.Name,MessageBoxButtons.OK,
 				                                                                                MessageBoxIcon.Exclamation);
                                                 ctrl.Focus();
 				                                return false;
 			                                }
 			                                catch(OverflowException ){
-                                                tabSetting.TabPages[tabPage].Show();
+                                                tabSetting.SelectedIndex = tabPage;
 				                                MessageBox.Show(ctrl.Name+": Data OverFlow",ctrl.Name,MessageBoxButtons.OK,
 				                                    MessageBoxIcon.Exclamation);
                                                 ctrl.Focus();
@@ -588,7 +589,7 @@ namespace NormeMex
                                         {
                                             if (!(value >= min && value <= max))
                                             {
-                                                tabSetting.TabPages[tabPage].Show();
+                                                tabSetting.SelectedIndex = tabPage;
                                                 MessageBox.Show(ctrl.Name + " is not within the range", ctrl.Name, MessageBoxButtons.OK,
                                                     MessageBoxIcon.Exclamation);
                                                 ctrl.Focus();
@@ -599,7 +600,7 @@ namespace NormeMex
                                         {
                                             if (value < min)
                                             {
-                                                tabSetting.TabPages[tabPage].Show();
+                                                tabSetting.SelectedIndex = tabPage;
                                                 MessageBox.Show(ctrl.Name + " is not within the range", ctrl.Name, MessageBoxButtons.OK,
                                                     MessageBoxIcon.Exclamation);
                                                 ctrl.Focus();

@@ -222,10 +222,14 @@ namespace NormeMex
 			{
 				// The "*" is removed from the title so the message shows the bare path.
 				System.Windows.Forms.MessageBox.Show(this.Text.Replace("*", "") + " is not authorized to save", "Mini IDE", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning );
+				fileWatcher.Changed += new FileSystemEventHandler(fileWatcher_Changed);
+				fileWatcher.EnableRaisingEvents = true;
 			}
 			catch(Exception Exp)
 			{
 			  frmMainMDI.instance.compilerLog.LogMessage(Exp.Message,true);
+				fileWatcher.Changed += new FileSystemEventHandler(fileWatcher_Changed);
+				fileWatcher.EnableRaisingEvents = true;
 			}//try-catch;
 		}//SaveFile()..;
 
@@ -238,8 +242,11 @@ namespace NormeMex
 				fileWatcher.EnableRaisingEvents = false;
 
 				editor.SaveFile(ParamFilePath);
-				// Later saves go to the new path.
+				// Later saves go to the new path, and the watch follows it.
 				this.Text = filePath = ParamFilePath;
+				ContentChanged = false;
+				fileWatcher.Path = System.IO.Path.GetDirectoryName(filePath);
+				fileWatcher.Filter = System.IO.Path.GetFileName(filePath);
 				
 				// set watch again
 				fileWatcher.Changed += new FileSystemEventHandler(fileWatcher_Changed);
@@ -248,10 +255,14 @@ namespace NormeMex
 			catch(System.UnauthorizedAccessException )
 			{
 				System.Windows.Forms.MessageBox.Show("File is not authorized to save", "Mini IDE", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning );
+				fileWatcher.Changed += new FileSystemEventHandler(fileWatcher_Changed);
+				fileWatcher.EnableRaisingEvents = true;
 			}
 			catch(Exception Exp)
 			{
 				frmMainMDI.instance.compilerLog.LogMessage(Exp.Message,true);
+				fileWatcher.Changed += new FileSystemEventHandler(fileWatcher_Changed);
+				fileWatcher.EnableRaisingEvents = true;
 			}//try-catch;
 		}
 
@@ -284,8 +295,9 @@ namespace NormeMex
 			{
 				System.Windows.Forms.MessageBox.Show(this.Text.Replace("*", "") + " is not authorized to save", "Mini IDE", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning );
 			}
-			catch (Exception)
+			catch (Exception Exp)
 			{
+				System.Windows.Forms.MessageBox.Show(this.Text.Replace("*", "") + " could not be saved: " + Exp.Message, "Mini IDE", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning );
 			}
 		}
 
@@ -337,6 +349,7 @@ namespace NormeMex
 
 		private void frmEditSource_Closed(object sender, System.EventArgs e)
 		{
+			timerClock.Dispose();
 			frmMainMDI.instance.CheckAllChildWinClosed1();
 		}
 
@@ -543,6 +556,9 @@ namespace NormeMex
 				fr.Close();
 				f.Close();
 				fileModifiedRaised = false;
+				// The text now matches the file, so it is not marked unsaved.
+				ContentChanged = false;
+				this.Text = filePath;
 			} 
 			catch(Exception Exp)
 			{

@@ -1066,6 +1066,12 @@ namespace NormeMex
 				DialogResult result=MessageBox.Show("Do you want close the current workspace ?","Mini IDE",MessageBoxButtons.YesNo,MessageBoxIcon.Question);
 				if(result==DialogResult.No)
 					return;
+				// A dpt workspace being closed is no longer watched, so a write to its dpt does
+				// not reload over the new one.
+				if(dptWatcher!=null)
+					dptWatcher.Changed -= new FileSystemEventHandler(this.dptWatcher_Changed);
+				if(dptFileTimer!=null)
+					dptFileTimer.Stop();
 				CloseWorksSpace();
 			}
 			String projectName=String.Empty;
@@ -1144,8 +1150,15 @@ namespace NormeMex
 						this.CreateNewWorkSpace(wsPath, Path.GetFileNameWithoutExtension(projectName));
 						this.ReadFileInfoFromDpt(openWorkSpaceWindow.FileName);
 
-						// monitor for changes to the dpt project file
+						// monitor for changes to the dpt project file; the one of an earlier dpt is
+						// released first
+						if(dptWatcher!=null)
+							dptWatcher.Dispose();
+						if(dptFileTimer!=null)
+							dptFileTimer.Dispose();
 						dptWatcher = new FileSystemWatcher();
+						// Changed is raised on the form's thread, where the timer and its flag live.
+						dptWatcher.SynchronizingObject = this;
 						// Only LastWrite is watched and Filter names this one file, so other files
 						// in the folder raise no events.
 						dptWatcher.NotifyFilter = NotifyFilters.LastWrite;
@@ -1775,8 +1788,9 @@ namespace NormeMex
 					menuItemHelp.MenuItems.Add(++newIndex,helpMenu);
 				}
 			}
-			catch
+			catch(Exception exc)
 			{
+				compilerLog.LogMessage(exc.Message,true);
 			}
 		}
 		#endregion
@@ -1816,7 +1830,9 @@ namespace NormeMex
 				RegistryKey rk = hkml.OpenSubKey(subkey.ToUpper());
 				if(rk!=null)
 				{
-					return (string)rk.GetValue(key.ToUpper());
+					string installPath=(string)rk.GetValue(key.ToUpper());
+					rk.Close();
+					return installPath;
 				}
 				return null;
 			}
@@ -1848,6 +1864,8 @@ namespace NormeMex
 				string subkey = "SOFTWARE\\Pelrebex Technologies\\MiniIDE\\"+((MenuItem)sender).Text;
 				RegistryKey hkml = Registry.LocalMachine;
 				RegistryKey rkey=hkml.OpenSubKey(subkey.ToUpper());
+				if(rkey!=null)
+					rkey.Close();
 				// The install path is read again only when none is cached yet.
 				if(((Compiler)compilers[((MenuItem)sender).Text]).installedPath==null)
 				{
@@ -2112,9 +2130,10 @@ namespace NormeMex
              * :::::::::::::::::::::::
              * ---------------------------------------------
              */
+            StreamReader sr = null;
             try
             {
-                StreamReader sr = new StreamReader(paraDptFile);
+                sr = new StreamReader(paraDptFile);
                 string sLine = null;
                 string[] sRef;
                 char[] delimiter = { '=' };
@@ -2182,6 +2201,8 @@ namespace NormeMex
             catch (Exception exc)
             {
                 compilerLog.LogMessage("ReadFileInfoFromDpt: " + exc.Message, true);
+                if (sr != null)
+                    sr.Close();
             }
 
         }

@@ -161,14 +161,15 @@ namespace NormeMex
 				IDECommon.Common.GetFileNameAndPath(compilerList[compNo],out compName,false);
 				cboCompiler.Items.Add(compName);//add combotext
 			}
-			// Throws if the Compiler folder exists but holds no files, since this runs outside the
-			// try.
-			cboCompiler.Text=(string)cboCompiler.Items[0];
+			// An empty folder leaves the combo empty.
+			if(cboCompiler.Items.Count>0)
+				cboCompiler.Text=(string)cboCompiler.Items[0];
 			for(short Ctr=0;Ctr!=targetList.Length ;Ctr ++){
 				IDECommon.Common.GetFileNameAndPath(targetList[Ctr],out compName,false);
 				cboTarget.Items.Add(compName );//add combotext
 			}
-			cboTarget.Text=(string)cboTarget.Items[0];
+			if(cboTarget.Items.Count>0)
+				cboTarget.Text=(string)cboTarget.Items[0];
 
 		}
 		/// <summary>

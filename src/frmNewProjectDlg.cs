@@ -251,6 +251,7 @@ namespace NormeMex
                 txtPrjDir.Text = dlg.SelectedPath;
 			else
 				txtPrjDir.Text=dirPath;
+			dlg.Dispose();
 		}
 
 		private void btnCancelBtn_Click(object sender, System.EventArgs e)
@@ -315,15 +316,16 @@ namespace NormeMex
 					IDECommon.Common.GetFileNameAndPath(compilerList[compNo],out compName,false);
 					cboCompilerName.Items.Add(compName);//add combotext
 				}
-				// Throws when no compiler file exists; the catch logs it and the target combo is
-				// left unfilled.
-				cboCompilerName.Text=(string)cboCompilerName.Items[0];
+				// No compiler file leaves the combo empty and the target combo is still filled.
+				if(cboCompilerName.Items.Count>0)
+					cboCompilerName.Text=(string)cboCompilerName.Items[0];
 				for(short Ctr=0;Ctr!=targetList.Length ;Ctr ++)
 				{
 					IDECommon.Common.GetFileNameAndPath(targetList[Ctr],out compName,false);
 					cboTargetName.Items.Add(compName );//add combotext
 				}
-				cboTargetName.Text=(string)cboTargetName.Items[0];
+				if(cboTargetName.Items.Count>0)
+					cboTargetName.Text=(string)cboTargetName.Items[0];
 
 			}
 			catch(Exception  ex)

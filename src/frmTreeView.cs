@@ -124,7 +124,7 @@ namespace NormeMex
 			if(paramActive==0)//specifies which project in the workspace node is the active project. 0 specifies the Active Project
 			{
 				tNode.NodeFont = new Font("MS Sans Sarif",8.25f,FontStyle.Bold);	
-				frmMainMDI.instance.UpdateDebugMenuItems(0);
+				frmMainMDI.instance.UpdateDebugMenuItems(IDEWorkSpace.SingleInstance.CurrentProjectIndex);
 				
 				// AddFileNode reads this flag, so it describes only the most recently added
 				// project.

@@ -38,12 +38,12 @@ namespace ICSharpCode.TextEditor
 
 		/// <summary>
 		/// Setting the text loads a new document: the undo stack is emptied and DocumentChanged
-		/// is not raised.
+		/// is raised (the editor window hooks it only after its first load).
 		/// </summary>
 		public override string Text
 		{
 			get { return textAreaControl.TextArea.Text; }
-			set { textAreaControl.TextArea.Load(value); }
+			set { textAreaControl.TextArea.Load(value); document.OnDocumentChanged(); }
 		}
 
 		public new bool Focus()

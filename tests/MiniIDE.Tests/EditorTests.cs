@@ -39,6 +39,7 @@ namespace MiniIDE.Tests
 			File.WriteAllText(folder + "main.c", "int c;\n");
 			TestEnv.WaitUntil(delegate { return editor.editor.Text == "int c;\n"; });
 			Assert.Equal("int c;\n", editor.editor.Text);
+			Assert.Equal(folder + "main.c", editor.Text);
 
 			// Opening the file again, with changes unsaved, brings its editor to the front.
 			Type(editor, "x");
@@ -59,6 +60,21 @@ namespace MiniIDE.Tests
 			Assert.Equal("Do you want to Save the changes?", messages[0]);
 			Assert.True(editor.IsDisposed);
 			Assert.Equal("int c;\n", File.ReadAllText(folder + "main.c"));
+
+			// A save on closing that fails is told.
+			string gone = folder + "gone" + Path.DirectorySeparatorChar;
+			Directory.CreateDirectory(gone);
+			editor = Open(gone, "int d;\n");
+			Type(editor, "x");
+			Directory.Delete(gone, true);
+			messages.Clear();
+			TestEnv.WhenShown("MessageBoxForm", delegate(Form box)
+			{
+				box.DialogResult = DialogResult.Yes;
+				TestEnv.AnswerMessage(messages, DialogResult.OK);
+			});
+			editor.Close();
+			Assert.StartsWith(gone + "main.c could not be saved", messages[0]);
 		}
 
 		[Fact]

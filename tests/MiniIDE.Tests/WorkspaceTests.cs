@@ -138,12 +138,18 @@ namespace MiniIDE.Tests
 
 			// What File > Save As does with the name its dialog returns.
 			frmEditSource editor = (frmEditSource)frmMainMDI.instance.ActiveMdiChild;
+			editor.editor.ActiveTextAreaControl.TextArea.InsertString("int a;\n");
 			project.fileManager.SaveAsFile("renamed.c", folder + "renamed.c");
+			Assert.False(editor.ContentChanged);
 			frmMainMDI.instance.tree.ChangeNodeText("renamed.c", editor.prjIndex, editor.treeDirIndex, editor.treeFileIndex);
 			project.SaveProject();
 			Assert.True(File.Exists(folder + "renamed.c"));
 			Assert.Equal("renamed.c", project.fileManager.GetFileName(1, 0));
 			Assert.Equal("renamed.c", Tree().Nodes[0].Nodes[0].Nodes[1].Nodes[0].Text);
+			// The editor now watches the new file.
+			File.WriteAllText(folder + "renamed.c", "int b;\n");
+			TestEnv.WaitUntil(delegate { return editor.editor.Text == "int b;\n"; });
+			Assert.Equal("int b;\n", editor.editor.Text);
 
 			frmMainMDI.instance.RemoveFile();
 			Assert.Equal(0, project.fileManager.FileCount(1));
