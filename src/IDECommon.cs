@@ -341,6 +341,10 @@ namespace NormeMex
 				frmMainMDI.instance.compilerLog.LogMessage(ex.Message , true);
 				return string.Empty;
 			}
+			finally
+			{
+				keySearch.Close();
+			}
 		}
 
 		public string AppPath()

@@ -251,6 +251,13 @@ namespace NormeMex
 							fileInfo.editWindow.Height  = 400;
 							fileInfo.editWindow.Width = 700;
 						}
+						// The tree indexes are stamped as OpenSelectedFileForEditing does, so Save As
+						// finds this entry.
+						fileInfo.editWindow.treeDirIndex = directoryIndex;
+						fileInfo.editWindow.treeFileIndex = fileIndex;
+						for (short prjIndex = 0; prjIndex < IDEWorkSpace.SingleInstance.ProjectCount; prjIndex++)
+							if (IDEWorkSpace.SingleInstance.ProjectInstance(prjIndex).fileManager == this)
+								fileInfo.editWindow.prjIndex = prjIndex;
 						fileInfo.editWindow.MdiParent = frmMainMDI.Instance;
 						fileInfo.editWindow.Show();
 						fileInfo.editWindow.BringToFront();

@@ -499,19 +499,19 @@ namespace NormeMex
         {
             projectSettings = new frmConfigDlg(compilerName, targetName);
             projectSettings.ShowDialog(frmMainMDI.instance);
+            frmMainMDI.instance.compilerLog.Enabled = true;
             if (projectSettings.isCancelled == false)
                 SaveProject();
         }
 
         /// <summary>
-        /// Shows the settings dialog on a separate thread, with the compiler log disabled while it
-        /// is open.
+        /// Shows the settings dialog on the window's own thread once the caller has returned, with
+        /// the compiler log disabled while it is open.
         /// </summary>
         public void ShowSettings1()
         {
             frmMainMDI.instance.compilerLog.Enabled = false;
-            System.Threading.Thread thread = new System.Threading.Thread(new System.Threading.ThreadStart(ShowSe));
-            thread.Start();
+            frmMainMDI.instance.BeginInvoke(new MethodInvoker(ShowSe));
         }
 
 
@@ -607,6 +607,7 @@ namespace NormeMex
 
                 XmlDocument targetDoc = new XmlDocument();
                 targetDoc.Load(targetReader);
+                targetReader.Close();
 
                tempNode = targetDoc.SelectSingleNode("/Target/StartUpCode");
                if (tempNode != null)
@@ -635,7 +636,7 @@ namespace NormeMex
                 {
                     if (helpDef.Attributes["Url"].Value.IndexOf(key) != -1)
                     {
-                        helpFile.url = helpDef.Attributes["Url"].Value.Replace("%" + key + "%", ((IDEVar)varMap[key]).varValue);
+                        helpFile.url = (helpFile.url == string.Empty ? helpDef.Attributes["Url"].Value : helpFile.url).Replace("%" + key + "%", ((IDEVar)varMap[key]).varValue);
                     }
                 }
                 if (helpFile.url == string.Empty)
@@ -709,6 +710,7 @@ namespace NormeMex
 
                     varDefs = xmlDoc.SelectSingleNode("/Target/Variables");
                 } 
+                reader.Close();
 
                 foreach (XmlNode settingTabs in varDefs)
                 {
@@ -785,13 +787,16 @@ namespace NormeMex
             try
             {
                 string opLine = string.Empty;
+                // Whether make has exited is taken before reading, so its last lines are read
+                // before the log is closed.
+                bool exited = makeProcess.HasExited;
 
                 while ((opLine = errorReader.ReadLine()) != null)
                 {
                     frmMainMDI.instance.compilerLog.LogMessage(opLine, false);
                 }
 
-                if (makeProcess.HasExited == true)
+                if (exited == true)
                 {
                     // The handler must be removed here because every build adds it again. Leaving
                     // it in place would make each tick run the handler several times.
@@ -810,7 +815,10 @@ namespace NormeMex
             {
                 frmMainMDI.instance.compilerLog.LogMessage(ex.Message, true);
                 makeProcess.Close();
+                timerClock.Tick -= new System.EventHandler(this.timerClock_Tick);
                 timerClock.Stop();
+                errorReader.Close();
+                fileStream.Close();
                 makeProcessing = false;
                 IDEWorkSpace.SingleInstance.ToolbarBtnEnDisable(true);
             }
@@ -1148,7 +1156,7 @@ namespace NormeMex
                     makeExec = makeExec.Replace(@"file:\", "");
                     string tempFilePath = @"""" + makeExec + @"\make\make.exe""";
 
-                    fileInfo = new FileInfo(Environment.CurrentDirectory + @"\make\errorlog.txt");
+                    fileInfo = new FileInfo(makeExec + @"\make\errorlog.txt");
                     if (fileInfo.Exists == true)
                         fileInfo.Delete();
 
@@ -1174,7 +1182,7 @@ namespace NormeMex
                     // errorlog.txt. Short path names keep paths containing spaces out of the
                     // command line.
                     makeProcess.StartInfo.Arguments = @"/c " + IDECommon.Common.ToShortPathName(Path.Combine(makeExec, "make", "make.exe"))
-                                                           + " -f " + IDECommon.Common.ToShortPathName(makeFile) + " > " + errFileShortPath + " 2>&1";
+                                                           + " -f \"" + IDECommon.Common.ToShortPathName(makeFile) + "\" > " + errFileShortPath + " 2>&1";
                      // Make runs in the project directory.
                      makeProcess.StartInfo.WorkingDirectory = ((IDEVar)varMap["ProjDir"]).varValue;
                      makeProcess.StartInfo.UseShellExecute = false;
@@ -1207,6 +1215,8 @@ namespace NormeMex
                     if (counter >= 100)
                     {
                         MessageBox.Show("Error in creating ErrorLog.txt");
+                        makeProcess.Close();
+                        makeProcessing = false;
                         IDEWorkSpace.SingleInstance.ToolbarBtnEnDisable(true);
                         return;
                     }
@@ -1305,7 +1315,7 @@ namespace NormeMex
                     makeExec = makeExec.Replace(@"file:\", "");
                     string tempFilePath = @"""" + makeExec + @"\make\make.exe""";
 
-                    fileInfo = new FileInfo(Environment.CurrentDirectory + @"\make\errorlog.txt");
+                    fileInfo = new FileInfo(makeExec + @"\make\errorlog.txt");
                     if (fileInfo.Exists == true)
                         fileInfo.Delete();
 
@@ -1324,7 +1334,7 @@ namespace NormeMex
                     errFileShortPath += Path.DirectorySeparatorChar + "errorlog.txt";
 
                     makeProcess.StartInfo.Arguments = @"/c " + IDECommon.Common.ToShortPathName(Path.Combine(makeExec, "make", "make.exe"))
-                                                           + " -f " + makeFile + " clean";
+                                                           + " -f \"" + IDECommon.Common.ToShortPathName(makeFile) + "\" clean";
                     makeProcess.StartInfo.WorkingDirectory = ((IDEVar)varMap["ProjDir"]).varValue;
                     makeProcess.StartInfo.UseShellExecute = false;
                     makeProcess.StartInfo.CreateNoWindow = true;
@@ -1341,7 +1351,7 @@ namespace NormeMex
                     makeProcess.WaitForExit();
 
                     makeProcess.StartInfo.Arguments = @"/c " + IDECommon.Common.ToShortPathName(Path.Combine(makeExec, "make", "make.exe"))
-                                                           + " -f " + IDECommon.Common.ToShortPathName(makeFile) + " > " + errFileShortPath + " 2>&1";
+                                                           + " -f \"" + IDECommon.Common.ToShortPathName(makeFile) + "\" > " + errFileShortPath + " 2>&1";
                     if (makeProcess.Start() == false)
                     {
                         MessageBox.Show("Error in make.exe");
@@ -1358,6 +1368,8 @@ namespace NormeMex
                     if (counter >= 100)
                     {
                         MessageBox.Show("Error in creating ErrorLog.txt");
+                        makeProcess.Close();
+                        makeProcessing = false;
                         IDEWorkSpace.SingleInstance.ToolbarBtnEnDisable(true);
                         return;
                     }

@@ -36,10 +36,14 @@ namespace NormeMex
 				{
 					case "Print" :
 					{
-						// Only the first attribute of Print is read, whatever its name.
-						reader.MoveToNextAttribute();
-						IDEScriptDefCmd cmd=new IDEPrintCmd(reader.Value);
-						paraArrayScriptDefCmd.Add(cmd);
+						// Only the first attribute of Print is read, whatever its name; an end tag
+						// adds nothing.
+						if(reader.NodeType==XmlNodeType.Element)
+						{
+							reader.MoveToNextAttribute();
+							IDEScriptDefCmd cmd=new IDEPrintCmd(reader.Value);
+							paraArrayScriptDefCmd.Add(cmd);
+						}
 					}
 						break;
 					case "Loop" :
@@ -53,7 +57,10 @@ namespace NormeMex
 							reader.MoveToNextAttribute();
 							string sIncr=reader.Value;
 							IDELoopCmd cmd=new IDELoopCmd(sLoop,sIncr);
-							ParseScript(cmd.arrayScriptDefCmd);
+							// An empty Loop element has no end tag to return on.
+							reader.MoveToElement();
+							if(!reader.IsEmptyElement)
+								ParseScript(cmd.arrayScriptDefCmd);
 							paraArrayScriptDefCmd.Add(cmd);
 						}
 						else

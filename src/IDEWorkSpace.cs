@@ -197,9 +197,10 @@ namespace NormeMex
 			workSpacePath=ParamWorkSpacePath;
 
 			//WorkSpaceName
+			XmlTextReader reader = null;
 			try
 			{
-				XmlTextReader reader = new XmlTextReader (ParamWorkSpacePath);
+				reader = new XmlTextReader (ParamWorkSpacePath);
 				reader.XmlResolver = null;
 				while (reader.Read ())
 				{
@@ -253,6 +254,8 @@ namespace NormeMex
 			catch(Exception e)
 			{
 				frmMainMDI.instance.compilerLog.LogMessage(e.Message,true);
+				if(reader != null)
+					reader.Close();
 			}
 			
 		}
@@ -352,11 +355,14 @@ namespace NormeMex
 			try
 			{
 				string	string_value=string.Empty;
+				// Whether make has exited is taken before reading, so its last lines are read
+				// before the log is closed.
+				bool exited=makeProcess.HasExited;
 				while((string_value=frmMainMDI.instance.formerrorReader.ReadLine())!=null)
 				{ 
 					frmMainMDI.instance.compilerLog.LogMessage(string_value,false);
 				}
-				if (makeProcess.HasExited)
+				if (exited)
 				{
 					frmMainMDI.instance.formTimer.Tick-=new EventHandler(formTimer_Tick);
 					frmMainMDI.instance.formTimer.Stop();
@@ -376,7 +382,10 @@ namespace NormeMex
 			{
 				frmMainMDI.instance.compilerLog.LogMessage(ex.Message,true);
 				makeProcess.Close();
+				frmMainMDI.instance.formTimer.Tick-=new EventHandler(formTimer_Tick);
 				frmMainMDI.instance.formTimer.Stop();
+				frmMainMDI.instance.formerrorReader.Close();
+				frmMainMDI.instance.forms.Close();
 				makeProcessing = false;
 				ToolbarBtnEnDisable(true);
 			}
@@ -451,6 +460,8 @@ namespace NormeMex
 		public void BuildSolution()
 		{
 			string path="";
+			StreamWriter makefile=null;
+			short activePrjIndex = ActiveProjectIndex;
 			makeProcessing=true;
 			BuildMenuItmsEnDisable(false);
 			SaveFilesOfAllproject();
@@ -478,8 +489,7 @@ namespace NormeMex
 					f.Delete();
 				}
 
-				StreamWriter makefile=new StreamWriter(strMakeFile);
-				short activePrjIndex = ActiveProjectIndex;
+				makefile=new StreamWriter(strMakeFile);
 				string concatMode = ">";
 				short tempCounter = 0;
 	
@@ -543,6 +553,8 @@ namespace NormeMex
 					if(safety==100)
 					{
 						System.Windows.Forms.MessageBox.Show("Error in creating ErrorLog.txt");
+						makeProcess.Close();
+						makeProcessing=false;
 						IDEWorkSpace.SingleInstance.ToolbarBtnEnDisable(true);
 						return;
 					}
@@ -557,8 +569,9 @@ namespace NormeMex
 				frmMainMDI.instance.formTimer.Start();
 				frmMainMDI.instance.formTimer.Tick+=new EventHandler(formTimer_Tick);
 			}
-			catch(IOException)
+			catch(IOException ioExcept)
 			{
+				frmMainMDI.instance.compilerLog.LogMessage(ioExcept.Message,true);
 				makeProcessing=false;
 				ToolbarBtnEnDisable(true);
 			}
@@ -567,6 +580,14 @@ namespace NormeMex
 				frmMainMDI.instance.compilerLog.LogMessage(except.Message,true);
 				makeProcessing=false;
 				ToolbarBtnEnDisable(true);
+			}
+			finally
+			{
+				// A project that fails inside the loop must not leave the script open or another
+				// project active.
+				ActiveProjectIndex = activePrjIndex;
+				if(makefile != null)
+					makefile.Close();
 			}
 		}
 
@@ -598,6 +619,7 @@ namespace NormeMex
 						editForm.Width=int.Parse(parsedCord[2]);
 						editForm.Height=int.Parse(parsedCord[3]);
 					}
+					break;
 				}
 			}
 		}

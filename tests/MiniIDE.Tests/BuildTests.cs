@@ -51,12 +51,31 @@ namespace MiniIDE.Tests
 			frmEditSource editor = (frmEditSource)frmMainMDI.instance.ActiveMdiChild;
 			Assert.Equal(folder + "bad.c", editor.Text);
 			Assert.Equal("\ty = 2;\n", editor.editor.ActiveTextAreaControl.SelectionManager.SelectedText);
+
+			// A row logged before a compiler message leaves that message opening its line.
+			frmMainMDI.instance.compilerLog.ClearMessages();
+			frmMainMDI.instance.compilerLog.LogMessage("disk full", true);
+			frmMainMDI.instance.compilerLog.LogMessage("bad.c:3: error 1: syntax", false);
+			list.Items[1].Selected = true;
+			TestEnv.Call(frmMainMDI.instance.compilerLog, "LstCompilerMsg_DoubleClick", null, System.EventArgs.Empty);
+			Assert.Equal("{\n", editor.editor.ActiveTextAreaControl.SelectionManager.SelectedText);
+
+			// Save As on a file opened from the message pane replaces its own entry.
+			project.fileManager.SaveAsFile("fixed.c", folder + "fixed.c");
+			Assert.Equal("fixed.c", project.fileManager.GetFileName(1, 0));
+
+			// Output handed over whole: its first line counts, and a line whose line piece is not
+			// a number does not end the list.
+			string warning = "bad.c:main: warning 85: in function main unreferenced local variable : 'z'";
+			frmMainMDI.instance.compilerLog.ShowMessage(warning + System.Environment.NewLine + "bad.c:5: error 20: Undefined identifier 'y'");
+			Assert.Equal(warning + "\nbad.c:5: error 20: Undefined identifier 'y'\n", TestEnv.Messages());
 		}
 
 		[Fact]
 		public void RebuildCleansAndCompilesAgain()
 		{
-			string folder = TestEnv.Start();
+			string folder = TestEnv.Start() + "my project" + Path.DirectorySeparatorChar;
+			Directory.CreateDirectory(folder);
 			IDEProject project = TestEnv.NewProject(folder, "blink", Main);
 			project.Build();
 			TestEnv.WaitForDone();

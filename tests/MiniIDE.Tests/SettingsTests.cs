@@ -68,6 +68,12 @@ namespace MiniIDE.Tests
 			Assert.Equal(new[] { "CodeSize is not within the range", "CodeSize contains illegal value", "IramSize is not within the range" }, messages);
 			Assert.Equal(before, File.ReadAllText(folder + "blink.dpr"));
 			Assert.Equal("256", ((IDEVar)project.VarMap["IramSize"]).varValue);
+
+			// Settings shown once the caller has returned give the message pane back on closing.
+			TestEnv.WhenShown("frmConfigDlg", delegate(Form form) { TestEnv.Call(form, "btnCancel_Click", null, EventArgs.Empty); });
+			project.ShowSettings1();
+			TestEnv.WaitUntil(delegate { return frmMainMDI.instance.compilerLog.Enabled; });
+			Assert.True(frmMainMDI.instance.compilerLog.Enabled);
 		}
 
 		[Fact]
