@@ -247,23 +247,21 @@ namespace NormeMex
 				ContentChanged = false;
 				fileWatcher.Path = System.IO.Path.GetDirectoryName(filePath);
 				fileWatcher.Filter = System.IO.Path.GetFileName(filePath);
-				
-				// set watch again
-				fileWatcher.Changed += new FileSystemEventHandler(fileWatcher_Changed);
-				fileWatcher.EnableRaisingEvents = true;
 			}//try;
 			catch(System.UnauthorizedAccessException )
 			{
 				System.Windows.Forms.MessageBox.Show("File is not authorized to save", "Mini IDE", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning );
-				fileWatcher.Changed += new FileSystemEventHandler(fileWatcher_Changed);
-				fileWatcher.EnableRaisingEvents = true;
 			}
 			catch(Exception Exp)
 			{
 				frmMainMDI.instance.compilerLog.LogMessage(Exp.Message,true);
+			}//try-catch;
+			finally
+			{
+				// set watch again, whether or not the save went through
 				fileWatcher.Changed += new FileSystemEventHandler(fileWatcher_Changed);
 				fileWatcher.EnableRaisingEvents = true;
-			}//try-catch;
+			}
 		}
 
 		/// <summary>
