@@ -207,16 +207,12 @@ namespace NormeMex
 		//The filename returned with extension(request explicitely) with full path
 		public void GetFileNameAndPath(string ParamFileNameAndPath , out string ParamFileName, bool paramWithExt )
 		{
-			char[] delimiter = new char[1];
-			delimiter[0] = '\\';
 			char[] delimitArray = {'\\', Path.DirectorySeparatorChar};
-			int tIndex = 0;
 			ParamFileName = "";
 			//store the latest token found in a string type
 			foreach(string s in ParamFileNameAndPath.Split(delimitArray))
 			{
 				ParamFileName = s;
-				tIndex ++;
 			}
 			if(!paramWithExt)
 			{
@@ -233,8 +229,6 @@ namespace NormeMex
 		{
 			int ii,jj;
 			string tDirectory="";
-			char[] delimiter = new char[1];
-			delimiter[0] = '\\';
 			char[] delimitArray = {'\\', Path.DirectorySeparatorChar};
 			ii=jj=0;
 			foreach(string n in ParamFileNameAndPath.Split(delimitArray))//count the total no of tokens

@@ -341,7 +341,6 @@ namespace NormeMex
             textWriter.WriteEndElement();
 
             ICollection  keyColl = varMap.Keys;
-            ICollection  valueColl = varMap.Values;
 
             foreach (string key in keyColl)
             {
@@ -1154,7 +1153,6 @@ namespace NormeMex
                     
                     string makeExec = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
                     makeExec = makeExec.Replace(@"file:\", "");
-                    string tempFilePath = @"""" + makeExec + @"\make\make.exe""";
 
                     fileInfo = new FileInfo(makeExec + @"\make\errorlog.txt");
                     if (fileInfo.Exists == true)
@@ -1313,7 +1311,6 @@ namespace NormeMex
 
                     string makeExec = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
                     makeExec = makeExec.Replace(@"file:\", "");
-                    string tempFilePath = @"""" + makeExec + @"\make\make.exe""";
 
                     fileInfo = new FileInfo(makeExec + @"\make\errorlog.txt");
                     if (fileInfo.Exists == true)

@@ -279,11 +279,11 @@ namespace NormeMex
 			Error currError = new Error();
 			string filePath = string.Empty;
 			int i;
-			string fileFormat = (string)IDEWorkSpace.SingleInstance.ActiveProject.MakeMesgFormat;
+			string fileFormat = IDEWorkSpace.SingleInstance.ActiveProject.MakeMesgFormat;
 			try
 			{
 				// With too few pieces the message is treated as plain text with no file position.
-				if ( messages.Length > (int)IDEWorkSpace.SingleInstance.ActiveProject.maxMesgItems)
+				if ( messages.Length > IDEWorkSpace.SingleInstance.ActiveProject.maxMesgItems)
 				//Max  no of items will depends on the compiler(7 for vc++/4 for gcc
 				{
 					// The project format string puts the split pieces back in file:drive:line
@@ -403,7 +403,7 @@ namespace NormeMex
 			errors.Clear();
 			string[] messages = null;
 			string fileName	  = string.Empty;
-			string fileFormat = (string)IDEWorkSpace.SingleInstance.ActiveProject.MakeMesgFormat;
+			string fileFormat = IDEWorkSpace.SingleInstance.ActiveProject.MakeMesgFormat;
 			int i = 0;
 			Error currError;
 			try

@@ -401,8 +401,8 @@ namespace NormeMex
 
                                     // A struct is copied into the Tag, so later changes to a local
                                     // copy in ValidateInputs never reach the Tag.
-                                    txtRange.Tag = new RangeProperties(strFormat, strMin.ToString(),
-                                                                                        strMax.ToString());
+                                    txtRange.Tag = new RangeProperties(strFormat, strMin,
+                                                                                        strMax);
 #endregion
                                     txtRange.Text = ((IDEVar)Variables[txtRange.Name]).varValue;
                                     textControlHeight += HeightDiff;

@@ -282,7 +282,7 @@ namespace NormeMex
 						(this,"Do you want to Save the changes?","Save " + filePath, 
 						System.Windows.Forms.MessageBoxButtons.YesNo,
 						System.Windows.Forms.MessageBoxIcon.Question);
-					if(System.Windows.Forms.DialogResult.Yes == (System.Windows.Forms.DialogResult)MessageReturn)
+					if(System.Windows.Forms.DialogResult.Yes == MessageReturn)
 					{
 						editor.SaveFile(filePath);
 						ContentChanged=false;
@@ -306,24 +306,23 @@ namespace NormeMex
 		{
 			if(paraLinNo>0 && paraLinNo-1 < editor.Document.TotalNumberOfLines)
 			{
-				object LineSegmentInt = null;
+				ICSharpCode.TextEditor.Document.LineSegment lineSegment = null;
 				int intCaretPos=0;
-				int intViewPortRows=0;
 				int i=0;
 				// This sums the full lengths, including line delimiters, of the preceding lines to
 				// get the start offset of the target line. For example, with lines "ab\r\n" (4)
 				// and "c\r\n" (3), line 3 starts at offset 7.
 				for(i=0; i<paraLinNo-1; i++)
 				{
-					LineSegmentInt = editor.Document.LineSegmentCollection[i];
-					intCaretPos+= ((ICSharpCode.TextEditor.Document.LineSegment)LineSegmentInt ).TotalLength;
+					lineSegment = editor.Document.LineSegmentCollection[i];
+					intCaretPos+= lineSegment.TotalLength;
 				}//for;
-				LineSegmentInt = editor.Document.LineSegmentCollection[i];
+				lineSegment = editor.Document.LineSegmentCollection[i];
 				editor.ActiveTextAreaControl.SelectionManager.ClearSelection();
 				editor.ActiveTextAreaControl.Refresh();
 				// The selection spans the whole target line, including its delimiter.
 				editor.ActiveTextAreaControl.SelectionManager.SetSelection(editor.Document.OffsetToPosition(intCaretPos), 
-					editor.Document.OffsetToPosition(((ICSharpCode.TextEditor.Document.LineSegment)LineSegmentInt ).TotalLength + intCaretPos));
+					editor.Document.OffsetToPosition(lineSegment.TotalLength + intCaretPos));
 				editor.ActiveTextAreaControl.Refresh();
 				editor.ActiveTextAreaControl.TextArea.ScrollTo(paraLinNo-1);
 

@@ -1405,7 +1405,6 @@ namespace NormeMex
 					// extension does not trigger the warning.
 					char [] InvalidFilenameChars={'~','`','!','@','#','$','%','^','&','(',')','{','}','[',']','"','\'','-','+',';','=',',','.'};
 					Common.GetFileNameAndPath(createNewFileDialog.FileName,out filePath,true);
-					Path.GetFileNameWithoutExtension(createNewFileDialog.FileName).IndexOfAny(InvalidFilenameChars);
 					if(Path.GetFileNameWithoutExtension(createNewFileDialog.FileName).IndexOfAny(InvalidFilenameChars)>=0)
 					{
 						if(DialogResult.No==MessageBox.Show("Usage of spcial characters in filenames is not recommended, do you want to continue? ",

@@ -184,7 +184,7 @@ namespace NormeMex
 		public  void RemoveProjectNode(IDECommon.NodeTypes ParamNodetype)
 		{
 			
-			TreeNode tNode=                               null;
+			TreeNode tNode=null;
 
 			tNode = TvwTree.SelectedNode;
 			// With no selection this falls back to the first project, so at least one project node
