@@ -1568,14 +1568,9 @@ namespace NormeMex
 
                 if (MiniMonInstance == null)
                 {
-                    Assembly bf = Assembly.LoadFrom(value + "MiniMonGUI.exe");
+                    Assembly miniMonAssembly = Assembly.LoadFrom(value + "MiniMonGUI.exe");
 
-                    object[] arg = new object[3];
-
-                    arg[0] = MiniMonPrjPath;
-                    arg[1] = frmMainMDI.instance.Size;
-                    arg[2] = frmMainMDI.instance.Location;
-                    MiniMonInstance = bf.CreateInstance("MiniMon.MMMainForm", false, BindingFlags.CreateInstance, null, null, null, null);
+                    MiniMonInstance = miniMonAssembly.CreateInstance("MiniMon.MMMainForm", false, BindingFlags.CreateInstance, null, null, null, null);
 
                     if (MiniMonInstance == null)
                     {
@@ -1584,15 +1579,15 @@ namespace NormeMex
                     }
 
                     Type miniMonType = MiniMonInstance.GetType();
-                    EventInfo miniMonType_stopMMDebugging_WeatherEvent = miniMonType.GetEvent("stopMMDebugging");
+                    EventInfo stopMMDebuggingEvent = miniMonType.GetEvent("stopMMDebugging");
 
                     try
                     {
                         // The stopMMDebugging event is bound to StopDebugging by name through
                         // reflection, so renaming that method breaks the binding without a compile
                         // error.
-                        Delegate miniMonType_stopMMDebuggingEventHandler = Delegate.CreateDelegate(miniMonType_stopMMDebugging_WeatherEvent.EventHandlerType, this, "StopDebugging", true);
-                        miniMonType_stopMMDebugging_WeatherEvent.AddEventHandler(MiniMonInstance, miniMonType_stopMMDebuggingEventHandler);
+                        Delegate stopMMDebuggingHandler = Delegate.CreateDelegate(stopMMDebuggingEvent.EventHandlerType, this, "StopDebugging", true);
+                        stopMMDebuggingEvent.AddEventHandler(MiniMonInstance, stopMMDebuggingHandler);
                     }
                     catch (Exception ex)
                     {
@@ -1610,8 +1605,8 @@ namespace NormeMex
                     arg[1] = frmMainMDI.instance.Size;
                     arg[2] = frmMainMDI.instance.Location;
 
-                    MethodInfo m = miniMonType.GetMethod("OpenProject");
-                    m.Invoke(MiniMonInstance, arg);
+                    MethodInfo openProject = miniMonType.GetMethod("OpenProject");
+                    openProject.Invoke(MiniMonInstance, arg);
 
                     // The IDE window is hidden while the debugger is shown. StopDebugging shows it
                     // again.

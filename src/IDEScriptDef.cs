@@ -50,13 +50,14 @@ namespace NormeMex
 					{
 						if(reader.NodeType==XmlNodeType.Element)
 						{
-							// Loop takes its first two attributes by position, the count and then
-							// the increment, so their order in the XML matters.
+							// Loop takes its first two attributes by position, the list it walks
+							// (On) and then the loop variable (Index), so their order in the XML
+							// matters.
 							reader.MoveToNextAttribute();
-							string sLoop=reader.Value;
+							string sOn=reader.Value;
 							reader.MoveToNextAttribute();
-							string sIncr=reader.Value;
-							IDELoopCmd cmd=new IDELoopCmd(sLoop,sIncr);
+							string sIndex=reader.Value;
+							IDELoopCmd cmd=new IDELoopCmd(sOn,sIndex);
 							// An empty Loop element has no end tag to return on.
 							reader.MoveToElement();
 							if(!reader.IsEmptyElement)

@@ -354,20 +354,20 @@ namespace NormeMex
 		{
 			try
 			{
-				string	string_value=string.Empty;
+				string	opLine=string.Empty;
 				// Whether make has exited is taken before reading, so its last lines are read
 				// before the log is closed.
 				bool exited=makeProcess.HasExited;
-				while((string_value=frmMainMDI.instance.formerrorReader.ReadLine())!=null)
+				while((opLine=frmMainMDI.instance.formerrorReader.ReadLine())!=null)
 				{ 
-					frmMainMDI.instance.compilerLog.LogMessage(string_value,false);
+					frmMainMDI.instance.compilerLog.LogMessage(opLine,false);
 				}
 				if (exited)
 				{
 					frmMainMDI.instance.formTimer.Tick-=new EventHandler(formTimer_Tick);
 					frmMainMDI.instance.formTimer.Stop();
 					frmMainMDI.instance.formerrorReader.Close();
-					frmMainMDI.instance.forms.Close();
+					frmMainMDI.instance.formStream.Close();
 					makeProcess.Close();
 					makeProcessing = false;
 					ToolbarBtnEnDisable(true);
@@ -385,7 +385,7 @@ namespace NormeMex
 				frmMainMDI.instance.formTimer.Tick-=new EventHandler(formTimer_Tick);
 				frmMainMDI.instance.formTimer.Stop();
 				frmMainMDI.instance.formerrorReader.Close();
-				frmMainMDI.instance.forms.Close();
+				frmMainMDI.instance.formStream.Close();
 				makeProcessing = false;
 				ToolbarBtnEnDisable(true);
 			}
@@ -473,15 +473,15 @@ namespace NormeMex
 				strAppPathNew=strAppPathNew.Replace(@"file:\","");
 				string strMake=strAppPathNew+@"\make\make.exe";
 				strMake=IDECommon.Common.ToShortPathName(strMake);
-				string injectErrlog=Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location)+@"\make";
-				injectErrlog=injectErrlog.Replace(@"file:\","");
-				string shortErrlog=IDECommon.Common.ToShortPathName(injectErrlog);
+				string errLogPath=Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location)+@"\make";
+				errLogPath=errLogPath.Replace(@"file:\","");
+				string shortErrlog=IDECommon.Common.ToShortPathName(errLogPath);
 	
-				injectErrlog+=@"\errorlog.txt";
+				errLogPath+=@"\errorlog.txt";
 				shortErrlog+=@"\errorlog.txt";
 
 				string strMakeFile=Path.Combine(strAppPathNew,"make","makes.bat");
-				FileInfo f=new FileInfo(injectErrlog);
+				FileInfo f=new FileInfo(errLogPath);
 				// The old log is deleted so that the wait below only succeeds once this build has
 				// created a new one.
 				if(f.Exists)
@@ -544,7 +544,7 @@ namespace NormeMex
 				makeProcess .StartInfo.CreateNoWindow = true;
 				makeProcess .StartInfo.RedirectStandardError=false;
 				makeProcess .Start();
-				f=new FileInfo(injectErrlog);
+				f=new FileInfo(errLogPath);
 				uint safety=0;
 				// Waits up to about 10 seconds, 100 tries of 100 ms each, for the batch file to
 				// create the log.
@@ -559,13 +559,13 @@ namespace NormeMex
 						return;
 					}
 					Thread.Sleep(100);
-					f=new FileInfo(injectErrlog);
+					f=new FileInfo(errLogPath);
 					safety++;
 				}
 				// The log is opened with FileShare.ReadWrite so that it can be read while make is
 				// still writing to it.
-				frmMainMDI.instance.forms=f.Open(FileMode.Open, System.IO.FileAccess.Read,FileShare.ReadWrite);
-				frmMainMDI.instance.formerrorReader=new StreamReader(frmMainMDI.instance.forms);
+				frmMainMDI.instance.formStream=f.Open(FileMode.Open, System.IO.FileAccess.Read,FileShare.ReadWrite);
+				frmMainMDI.instance.formerrorReader=new StreamReader(frmMainMDI.instance.formStream);
 				frmMainMDI.instance.formTimer.Start();
 				frmMainMDI.instance.formTimer.Tick+=new EventHandler(formTimer_Tick);
 			}

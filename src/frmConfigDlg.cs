@@ -498,10 +498,10 @@ namespace NormeMex
                                     // through the null Tag above.
                                     if (((RangeProperties)ctrl.Tag).format != string.Empty)
                                     {
-                                        RangeProperties propertz=((RangeProperties)ctrl.Tag);
+                                        RangeProperties rangeProperties=((RangeProperties)ctrl.Tag);
                                         // The format match ignores case, so "{x}" and "{X}" both
                                         // select hex handling.
-                                        if (propertz.format.Trim().ToLower() == "{X}".ToLower())
+                                        if (rangeProperties.format.Trim().ToLower() == "{X}".ToLower())
                                         {
                                             try
                                             {
@@ -524,11 +524,11 @@ namespace NormeMex
                                                 // In "{X}" format, Min and Max are always read as
                                                 // hex, with or without the prefix. For example, Min
                                                 // "10" means 16.
-                                                min = Int64.Parse(propertz.min.Replace("0x", ""), NumberStyles.HexNumber);
-                                                if (propertz.max != string.Empty)
+                                                min = Int64.Parse(rangeProperties.min.Replace("0x", ""), NumberStyles.HexNumber);
+                                                if (rangeProperties.max != string.Empty)
                                                 {
 
-                                                    max = Int64.Parse(propertz.max.Replace("0x", ""), NumberStyles.HexNumber);
+                                                    max = Int64.Parse(rangeProperties.max.Replace("0x", ""), NumberStyles.HexNumber);
                                                 }
                                             }
                                             catch (System.FormatException)
@@ -557,16 +557,16 @@ namespace NormeMex
                                             try
                                             {
                                                 value = Int64.Parse(ctrl.Text, System.Globalization.NumberStyles.Number);
-                                                min = Int64.Parse(propertz.min, System.Globalization.NumberStyles.Number);
-                                                if (propertz.max == string.Empty)
+                                                min = Int64.Parse(rangeProperties.min, System.Globalization.NumberStyles.Number);
+                                                if (rangeProperties.max == string.Empty)
                                                 {
                                                     // This changes only the local copy of the struct,
                                                     // and the Tag keeps its empty max. With Max set to
                                                     // long.MaxValue, the check below becomes a full
                                                     // range check.
-                                                    propertz.max = long.MaxValue.ToString();
+                                                    rangeProperties.max = long.MaxValue.ToString();
                                                 }
-                                                max = Int64.Parse(propertz.max, System.Globalization.NumberStyles.Number);
+                                                max = Int64.Parse(rangeProperties.max, System.Globalization.NumberStyles.Number);
                                             }
 			                                catch(System.FormatException){
 				                                tabSetting.SelectedIndex = tabPage;
@@ -585,7 +585,7 @@ namespace NormeMex
                                         }
                                         // In the hex path an empty Max leaves max unparsed, so
                                         // only the lower bound is checked there.
-                                        if (propertz.max != string.Empty)
+                                        if (rangeProperties.max != string.Empty)
                                         {
                                             if (!(value >= min && value <= max))
                                             {

@@ -19,7 +19,7 @@ namespace NormeMex
 		public frmCompilerMsg compilerLog=new frmCompilerMsg();
         public System.Windows.Forms.Timer formTimer=new Timer();
         public FileInfo formf = null;
-        public FileStream forms = null;
+        public FileStream formStream = null;
         public StreamReader formerrorReader = null;
         public Hashtable compilers = new Hashtable();
 
@@ -1615,8 +1615,8 @@ namespace NormeMex
 		{
 			get
 			{
-				IDEWorkSpace wrokSpace=IDEWorkSpace.SingleInstance;
-				return wrokSpace.ProjectInstance(wrokSpace.CurrentProjectIndex);
+				IDEWorkSpace workSpace=IDEWorkSpace.SingleInstance;
+				return workSpace.ProjectInstance(workSpace.CurrentProjectIndex);
 			}
 		}
 
