@@ -186,7 +186,7 @@ namespace NormeMex
 			{
 				// A closed window is disposed, so a new one is made when the stored one is gone;
 				// the copy is written back at once so later calls reuse it.
-				editFileInfo.editWindow = new frmEditSource(openFilePath, 1);
+				editFileInfo.editWindow = new frmEditSource(openFilePath, IDECommon.OPEN);
 				filesList[currentFileIndex] = editFileInfo;
 				editFileInfo.editWindow.Height  = 400;
 				editFileInfo.editWindow.Width = 700;
@@ -244,7 +244,7 @@ namespace NormeMex
 						//check for duplicate window
 						if (fileInfo.editWindow == null || fileInfo.editWindow.IsDisposed)
 						{
-							fileInfo.editWindow = new frmEditSource(fileInfo.filePath, 1);
+							fileInfo.editWindow = new frmEditSource(fileInfo.filePath, IDECommon.OPEN);
 							// Writes the struct copy back so the new window is remembered for the
 							// next call.
 							directoryInfo.files[fileIndex] = fileInfo;
@@ -284,8 +284,8 @@ namespace NormeMex
 			// first.
 			ArrayList filesList = ((DirectoryFileInformation) directoryFileInfo[currentDirectoryIndex]).files;
 			FileInformation fileInfo = new FileInformation(ParamFileName, ParamFilePath);
-			// Mode 0 passed to the editor here, against mode 1 for existing files in OpenFile.
-			fileInfo.editWindow = new frmEditSource(ParamFilePath, 0);
+			// NEW passed to the editor here, against OPEN for existing files in OpenFile.
+			fileInfo.editWindow = new frmEditSource(ParamFilePath, IDECommon.NEW);
 			filesList.Add(fileInfo);
 			frmMainMDI.Instance.CurrentProjectObj.flChanged = true;
 		}
@@ -299,7 +299,7 @@ namespace NormeMex
 		{
 			ArrayList filesList = ((DirectoryFileInformation) directoryFileInfo[currentDirectoryIndex]).files;
 			FileInformation fileInfo = new FileInformation(ParamFileName, ParamFilePath);
-			fileInfo.editWindow = new frmEditSource(ParamFilePath, 1);
+			fileInfo.editWindow = new frmEditSource(ParamFilePath, IDECommon.OPEN);
 			filesList.Add(fileInfo);
 			frmMainMDI.Instance.CurrentProjectObj.flChanged = true;
 			// Unlike AddNewFile, this renumbers window indexes after adding.
@@ -319,12 +319,12 @@ namespace NormeMex
 			{
 				// Adds to every folder named exactly "Source Files"; if none exists the file is
 				// silently dropped.
-				if (this.GetDirectoryName(i) == "Source Files".Trim())
+				if (this.GetDirectoryName(i) == IDECommon.DirectorySource)
 				{
 					dirInfo = ((DirectoryFileInformation) directoryFileInfo[i]);
 					ArrayList filesList = dirInfo.files;
 					FileInformation fileInfo = new FileInformation(ParamFileName, ParamFilePath);
-					fileInfo.editWindow = new frmEditSource(ParamFilePath, 1);
+					fileInfo.editWindow = new frmEditSource(ParamFilePath, IDECommon.OPEN);
 					filesList.Add(fileInfo);			
 				}
 			}
@@ -502,7 +502,7 @@ namespace NormeMex
 			// exists. The returned list is the live one, not a copy.
 			for(short i=0; i<DirectoryCount; i++)
 			{
-				if(this.GetDirectoryName(i) == "Source Files".Trim())
+				if(this.GetDirectoryName(i) == IDECommon.DirectorySource)
 				{
 					docList = ((DirectoryFileInformation) directoryFileInfo[i]).files;
 				}

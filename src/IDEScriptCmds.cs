@@ -62,7 +62,7 @@ namespace NormeMex
 				case "SourceFiles":
 					for(short i=0; i<fileManager.DirectoryCount; i++)
 					{
-						if(fileManager.GetDirectoryName(i) == "Source Files".Trim())
+						if(fileManager.GetDirectoryName(i) == IDECommon.DirectorySource)
 						{
 							//add only the filename
 							for(short j=0; j<fileManager.FileCount(i); j++)
@@ -147,7 +147,7 @@ namespace NormeMex
 						for(short i=0; i<fileManager.DirectoryCount; i++)
 						{
 							//check source file directory 
-							if(fileManager.GetDirectoryName(i) == "Source Files".Trim())
+							if(fileManager.GetDirectoryName(i) == IDECommon.DirectorySource)
 							{
 								// check files in the source file directory
 								for(short j=0; j<fileManager.FileCount(i); j++)
@@ -184,7 +184,7 @@ namespace NormeMex
                             
 							for(short i=0; i<fileManager.DirectoryCount; i++)
 							{
-								if(fileManager.GetDirectoryName(i) == "Source Files".Trim())
+								if(fileManager.GetDirectoryName(i) == IDECommon.DirectorySource)
 								{
 									// add only the filename
 									for(short j=0; j<fileManager.FileCount(i); j++)

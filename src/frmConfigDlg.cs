@@ -384,7 +384,7 @@ namespace NormeMex
                                     if (Common.AttributeExists(Element, "Format"))
                                         strFormat = Element.Attributes["Format"].Value;
                                     else
-                                        strFormat = "{X}";
+                                        strFormat = DotNetHexFormat;
                                     if (Common.AttributeExists(Element, "Min"))
                                         strMin = Element.Attributes["Min"].Value;
                                     else
@@ -501,7 +501,7 @@ namespace NormeMex
                                         RangeProperties rangeProperties=((RangeProperties)ctrl.Tag);
                                         // The format match ignores case, so "{x}" and "{X}" both
                                         // select hex handling.
-                                        if (rangeProperties.format.Trim().ToLower() == "{X}".ToLower())
+                                        if (rangeProperties.format.Trim().ToLower() == DotNetHexFormat.ToLower())
                                         {
                                             try
                                             {

@@ -26,7 +26,7 @@ namespace NormeMex
 
 
 		/// <summary>
-		/// ParamOp 1 loads the existing file and 0 creates it empty. Any other value does neither.
+		/// ParamOp OPEN loads the existing file and NEW creates it empty. Any other value does neither.
 		/// If a step fails, the error is logged and the rest of the setup is skipped.
 		/// </summary>
 		public frmEditSource(string ParamFilePath,byte ParamOp)
@@ -40,7 +40,7 @@ namespace NormeMex
 			fileWatcher = new System.IO.FileSystemWatcher();
 			try
 			{
-				if(ParamOp == (byte)1)
+				if(ParamOp == IDECommon.OPEN)
 				{
 					streamEdit = new System.IO.StreamReader( ParamFilePath );
 					// The text is loaded before DocumentChanged is hooked below, so the initial
@@ -48,7 +48,7 @@ namespace NormeMex
 					editor.Text = streamEdit.ReadToEnd();
 					streamEdit.Close();
 				}
-				if(ParamOp == (byte)0)
+				if(ParamOp == IDECommon.NEW)
 				{
 					// Opening a StreamWriter on an existing path truncates that file to zero
 					// length.
@@ -457,7 +457,7 @@ namespace NormeMex
 				case (byte)modWorkspace.EditOpTypes.Redo:
 					this.editor.ActiveTextAreaControl.TextArea.ExecuteDialogKey(Keys.Control | Keys.Y);
 					break;
-				case (byte)modWorkspace.EditOpTypes.SelecteAll:
+				case (byte)modWorkspace.EditOpTypes.SelectAll:
 					this.editor.ActiveTextAreaControl.TextArea.ExecuteDialogKey(Keys.Control | Keys.A);
 					break;
 				case (byte)modWorkspace.EditOpTypes.Cut:

@@ -139,12 +139,12 @@ namespace NormeMex
 				workspace.CurrentProjectIndex=projectCount;
 				if(project.bActiveProj)
 				{
-					tree.AddProjectNode(project.ProjectName,0,0);
+					tree.AddProjectNode(project.ProjectName,TreeRootNode,0);
 					tree.SetActiveProject(workspace.CurrentProjectIndex);
 				}
 				else
 				{
-					tree.AddProjectNode(project.ProjectName,0,1);
+					tree.AddProjectNode(project.ProjectName,TreeRootNode,1);
 				}
 				for(short dirIndex=0;dirIndex<prjmgr.DirectoryCount;dirIndex++)
 				{
@@ -1215,12 +1215,12 @@ namespace NormeMex
 				workspace.CurrentProjectIndex=projectCount;
 				if(project.bActiveProj)
 				{
-					tree.AddProjectNode(project.ProjectName,0,0);
+					tree.AddProjectNode(project.ProjectName,TreeRootNode,0);
 					tree.SetActiveProject(workspace.CurrentProjectIndex);
 				}
 				else
 				{
-					tree.AddProjectNode(project.ProjectName,0,1);
+					tree.AddProjectNode(project.ProjectName,TreeRootNode,1);
 				}
 				for(short dirIndex=0;dirIndex<prjmgr.DirectoryCount;dirIndex++)
 				{
@@ -1260,11 +1260,11 @@ namespace NormeMex
 					// later ones get the inactive image until they are made active.
 					if(workspace.ProjectCount==1)
 					{
-						tree.AddProjectNode(project.ProjectName,0,0);
+						tree.AddProjectNode(project.ProjectName,TreeRootNode,0);
 					}
 					else
 					{
-						tree.AddProjectNode(project.ProjectName,0,1);
+						tree.AddProjectNode(project.ProjectName,TreeRootNode,1);
 					}
 					// These three folder nodes are added in a fixed order; the file loop below
 					// uses the file manager's own directory index, so that order has to match it.
@@ -1316,11 +1316,11 @@ namespace NormeMex
                         IDEWorkSpace.SingleInstance.SaveWorkSpace();
 						if(workspace.ProjectCount==1)
 						{
-							tree.AddProjectNode(project.ProjectName,0,0);
+							tree.AddProjectNode(project.ProjectName,TreeRootNode,0);
 						}
 						else
 						{
-							tree.AddProjectNode(project.ProjectName,0,1);
+							tree.AddProjectNode(project.ProjectName,TreeRootNode,1);
 						}
 						for(short dirIndex=0;dirIndex<prjmgr.DirectoryCount;dirIndex++)
 						{
@@ -1555,7 +1555,7 @@ namespace NormeMex
 						return;
 					}
 				}
-				sourc=new frmEditSource(openFileDialog.FileName,1);
+				sourc=new frmEditSource(openFileDialog.FileName,OPEN);
 				sourc.MdiParent=this;
 				sourc.Show();
 				UpdateMenuAfterWorkSpace();
@@ -1588,7 +1588,7 @@ namespace NormeMex
 						break;
 					}
 				}
-				sourc=new frmEditSource(createNewDlg.FileName,0);
+				sourc=new frmEditSource(createNewDlg.FileName,NEW);
 				sourc.MdiParent=this;
 				sourc.Show();
 				UpdateMenuAfterWorkSpace();
@@ -2001,10 +2001,7 @@ namespace NormeMex
 			else if(sender==menuItemAbout)
 			{
 				//Displays an About Dialog box
-				string msg="Product\t:  MiniIDE\nVersion\t:  1.0.2\nCompany\t:  Pelrebex Technologies";
-				string title="About MiniIDE";
-				MessageBoxButtons button=MessageBoxButtons.OK;
-				MessageBox.Show(this,msg,title,button,MessageBoxIcon.Information);
+				MessageBox.Show(this,AboutMessage,"About MiniIDE",MessageBoxButtons.OK,MessageBoxIcon.Information);
 			}
 			else if(sender==menuItemBBuild)
 			{
@@ -2031,27 +2028,27 @@ namespace NormeMex
 			}
 			else if(sender==menuItemUndo)
 			{
-				((frmEditSource)this.ActiveMdiChild).EditOperations(1);
+				((frmEditSource)this.ActiveMdiChild).EditOperations((short)modWorkspace.EditOpTypes.Undo);
 			}
 			else if(sender==menuItemRedo)
 			{
-				((frmEditSource)this.ActiveMdiChild).EditOperations(2);
+				((frmEditSource)this.ActiveMdiChild).EditOperations((short)modWorkspace.EditOpTypes.Redo);
 			}
 			else if(sender==menuItemSelectAll)
 			{
-				((frmEditSource)this.ActiveMdiChild).EditOperations(3);
+				((frmEditSource)this.ActiveMdiChild).EditOperations((short)modWorkspace.EditOpTypes.SelectAll);
 			}
 			else if(sender==menuItemCut)
 			{
-				((frmEditSource)this.ActiveMdiChild).EditOperations(4);
+				((frmEditSource)this.ActiveMdiChild).EditOperations((short)modWorkspace.EditOpTypes.Cut);
 			}
 			else if(sender==menuItemCopy)
 			{
-				((frmEditSource)this.ActiveMdiChild).EditOperations(5);
+				((frmEditSource)this.ActiveMdiChild).EditOperations((short)modWorkspace.EditOpTypes.Copy);
 			}
 			else if(sender==menuItemPaste)
 			{
-				((frmEditSource)this.ActiveMdiChild).EditOperations(6);
+				((frmEditSource)this.ActiveMdiChild).EditOperations((short)modWorkspace.EditOpTypes.Paste);
 			}
 			else if(sender==menuItemFind)
 			{

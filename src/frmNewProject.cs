@@ -19,9 +19,9 @@ namespace NormeMex
 		private System.Windows.Forms.Button cmdCancel;
 		private System.Windows.Forms.TextBox textBox1;
 		/// <summary>
-		/// 3 means OK and 4 means Cancel; starts at 4 so closing without a button reads as Cancel.
+		/// OK or CANCEL; starts at CANCEL so closing without a button reads as Cancel.
 		/// </summary>
-		private byte okCancel=4;
+		private byte okCancel=CANCEL;
 		private System.ComponentModel.Container components = null;
 		public frmNewProject()
 		{
@@ -202,13 +202,13 @@ namespace NormeMex
 		}
 		private void cmdOk_Click(object sender, System.EventArgs e)
 		{
-			okCancel =3;
+			okCancel =OK;
 			this.Close();
 		}
 
 		private void cmdCancel_Click(object sender, System.EventArgs e)
 		{
-			okCancel =4;
+			okCancel =CANCEL;
 			this.Close();
 		}
 

@@ -153,8 +153,8 @@ namespace NormeMex
 			tNode.SelectedImageIndex = 2;
 			// ParamProjectIndex counts project nodes under the workspace node; an index outside
 			// that range throws.
-			TvwTree.Nodes[0].Nodes[ParamProjectIndex].Nodes.Add(tNode);
-			TvwTree.Nodes[0].Nodes[ParamProjectIndex].Expand();
+			TvwTree.Nodes[IDECommon.TreeRootNode].Nodes[ParamProjectIndex].Nodes.Add(tNode);
+			TvwTree.Nodes[IDECommon.TreeRootNode].Nodes[ParamProjectIndex].Expand();
 		}
 
 		//Update the selected Dir node to contain a FileNode
@@ -164,16 +164,16 @@ namespace NormeMex
 			tNode.Tag = IDECommon.NodeTypes.FileNode;
 			tNode.ImageIndex = 3;
 			tNode.SelectedImageIndex = 3;			
-			TvwTree.Nodes[0].Nodes[ParamProjectIndex].Nodes[ParamDirectoryIndex].Nodes.Add(tNode);
+			TvwTree.Nodes[IDECommon.TreeRootNode].Nodes[ParamProjectIndex].Nodes[ParamDirectoryIndex].Nodes.Add(tNode);
 			
 			// Only files added after an active project's node can expand their folder, and only
 			// the folder whose text is exactly "Source Files".
 			if(activePrjFlag)//if(flag==true) Expand() the tree and Update DirNode display
 			{
 				//currently we are storing the files in Directory Node (Source Files)
-				if(TvwTree.Nodes[0].Nodes[ParamProjectIndex].Nodes[ParamDirectoryIndex].Text == "Source Files")
+				if(TvwTree.Nodes[IDECommon.TreeRootNode].Nodes[ParamProjectIndex].Nodes[ParamDirectoryIndex].Text == "Source Files")
 				{
-					TvwTree.Nodes[0].Nodes[ParamProjectIndex].Nodes[ParamDirectoryIndex].Expand();
+					TvwTree.Nodes[IDECommon.TreeRootNode].Nodes[ParamProjectIndex].Nodes[ParamDirectoryIndex].Expand();
 				}
 			}
 		}
@@ -191,8 +191,8 @@ namespace NormeMex
 			// must exist.
 			if(tNode == null)
 			{
-				TvwTree.SelectedNode = TvwTree.Nodes[0].Nodes[0];
-				tNode = TvwTree.Nodes[0].Nodes[0];
+				TvwTree.SelectedNode = TvwTree.Nodes[IDECommon.TreeRootNode].Nodes[0];
+				tNode = TvwTree.Nodes[IDECommon.TreeRootNode].Nodes[0];
 			}
 			
 			// Tags hold NodeTypes values, which are 0 to 3, so the byte conversion keeps them
@@ -438,13 +438,13 @@ namespace NormeMex
 					GetWorkSpace().ActiveProjectIndex=(short)paraActiveNodeIndex;//Make the currently selected Node in the Treeview Active
 					// Every project node is restyled, so exactly one ends bold with bActiveProj
 					// set and the rest are reset.
-					for(short i=0; i<TvwTree.Nodes[0].Nodes.Count; i++)//TvwTree.Nodes[0] corresponds to the workspace node
+					for(short i=0; i<TvwTree.Nodes[IDECommon.TreeRootNode].Nodes.Count; i++)
 					{
 						// A node's Index equals its loop position i, so this matches only the
 						// project at paraActiveNodeIndex.
-						if(TvwTree.Nodes[0].Nodes[i].Index==paraActiveNodeIndex)//if selected node's  project node ndex matches with paraActiveNodeIndex
+						if(TvwTree.Nodes[IDECommon.TreeRootNode].Nodes[i].Index==paraActiveNodeIndex)//if selected node's  project node ndex matches with paraActiveNodeIndex
 						{
-							TvwTree.Nodes[0].Nodes[i].NodeFont = new Font("MS Sans Sarif", 8.25f, FontStyle.Bold);//Set it as Active project and change the color of the active project
+							TvwTree.Nodes[IDECommon.TreeRootNode].Nodes[i].NodeFont = new Font("MS Sans Sarif", 8.25f, FontStyle.Bold);//Set it as Active project and change the color of the active project
 							GetWorkSpace().ProjectInstance(i).bActiveProj = true;
 							frmMainMDI.instance.UpdateDebugMenuItems((short)paraActiveNodeIndex);
 							// To update menu items according to the selected 
@@ -453,7 +453,7 @@ namespace NormeMex
 						}
 						else//specify that the selected node is not Active
 						{
-							TvwTree.Nodes[0].Nodes[i].NodeFont = new Font("MS Sans Sarif", 9, FontStyle.Regular);//Set back the previously Active Project as normal project (no active prj)
+							TvwTree.Nodes[IDECommon.TreeRootNode].Nodes[i].NodeFont = new Font("MS Sans Sarif", 9, FontStyle.Regular);//Set back the previously Active Project as normal project (no active prj)
 							GetWorkSpace().ProjectInstance(i).bActiveProj = false;
 						}
 					}
@@ -510,7 +510,7 @@ namespace NormeMex
 			// Any out-of-range index is swallowed and the tree is left unchanged.
 			try
 			{
-				TvwTree.Nodes[0].Nodes[paraPrjIndex].Nodes[paraDirIndex].Nodes[paraFileIndex].Text = paraNdName;
+				TvwTree.Nodes[IDECommon.TreeRootNode].Nodes[paraPrjIndex].Nodes[paraDirIndex].Nodes[paraFileIndex].Text = paraNdName;
 			}
 			catch(Exception)
 			{

@@ -12,7 +12,7 @@ namespace NormeMex
 		{
 			Undo = 1,
 			Redo = 2,
-			SelecteAll = 3,
+			SelectAll = 3,
 			Cut = 4,
 			Copy = 5,
 			Paste = 6
