@@ -1862,9 +1862,6 @@ namespace NormeMex
 				string key="InstallDir";
 				string subkey = "SOFTWARE\\Pelrebex Technologies\\MiniIDE\\"+((MenuItem)sender).Text;
 				RegistryKey hkml = Registry.LocalMachine;
-				RegistryKey rkey=hkml.OpenSubKey(subkey.ToUpper());
-				if(rkey!=null)
-					rkey.Close();
 				// The install path is read again only when none is cached yet.
 				if(((Compiler)compilers[((MenuItem)sender).Text]).installedPath==null)
 				{
